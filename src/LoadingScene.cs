@@ -70,9 +70,9 @@ public class LoadingScene : MonoBehaviour {
 			// load config-hd.xml
 			string path = string.Empty;
 			bool isHD = false;
-			// Only IPAD and IPHONE get the non-HD atlas here. Every other generation gets the -hd
+			// Only GEN_IPAD and GEN_3G get the non-HD atlas here. Every other generation gets the -hd
 			// one.
-			if(DeviceInfo.GEN == DeviceInfo.GENERATION.IPAD || DeviceInfo.GEN == DeviceInfo.GENERATION.IPHONE)
+			if(DeviceInfo.GEN == DeviceInfo.GEN_IPAD || DeviceInfo.GEN == DeviceInfo.GEN_3G)
 			{
 				path = "calteno_fruitslicesXML";
 				isHD = false;
@@ -104,7 +104,7 @@ public class LoadingScene : MonoBehaviour {
 			}
 			string tipFactFruit = string.Empty;
 			bool tipHD = false;
-			if(DeviceInfo.GEN == DeviceInfo.GENERATION.IPAD || DeviceInfo.GEN == DeviceInfo.GENERATION.IPHONE)
+			if(DeviceInfo.GEN == DeviceInfo.GEN_IPAD || DeviceInfo.GEN == DeviceInfo.GEN_3G)
 			{
 				tipFactFruit = "calteno_tipfactfruitXML";
 				tipHD = false;

@@ -1,0 +1,91 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+// The example host: starts the game as a phone would, then reads the player's actions from standard input.
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		int width = 960, height = 640;
+		string prefs = null;
+		for (int i = 0; i + 1 < args.Length; i++)
+		{
+			if (args[i] == "--screen") { string[] wh = args[i + 1].Split('x'); width = int.Parse(wh[0]); height = int.Parse(wh[1]); }
+			if (args[i] == "--prefs") prefs = args[i + 1];
+		}
+		Game.Launch(width, height, prefs);
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			if (line.Trim().Length == 0) continue;
+			Console.WriteLine("> " + line.Trim());
+			Command(line.Trim());
+		}
+		Host.Quit();
+	}
+
+	public static void Command(string line)
+	{
+		string[] words = line.Split(' ', 2);
+		string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
+		switch (words[0])
+		{
+			case "wait": Host.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); return;
+			case "tap": Tap(arg); break;
+			case "touch": Host.SetTouch(arg == "down"); break;
+			case "tilt": Host.SetAcceleration(new Vector3(0f, float.Parse(arg, CultureInfo.InvariantCulture), 0f)); break;
+			case "turn": Host.SetDeviceOrientation((DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), arg)); break;
+			case "swipe":
+				UIScrollList list = Host.SceneObjects().Where(Host.IsLive).Select(g => g.GetComponent<UIScrollList>()).FirstOrDefault(l => l != null);
+				if (list == null || !list.Swipe(int.Parse(arg))) Console.WriteLine("nothing to swipe");
+				break;
+			case "alert":
+				bool answered = arg == "back" ? EtceteraAndroid.CancelAlert() : EtceteraAndroid.PressAlertButton(arg);
+				if (!answered) Console.WriteLine("no such alert button: " + arg);
+				break;
+			case "net": Host.SetInternet(arg == "on"); break;
+			case "screen": Screen(); break;
+			default: Console.WriteLine("unknown command: " + line); return;
+		}
+		Host.Step();
+	}
+
+	static void Tap(string name)
+	{
+		UIButton button = Host.SceneObjects().Where(g => g.name == name && Host.IsLive(g)).Select(g => g.GetComponent<UIButton>()).FirstOrDefault(b => b != null);
+		if (button == null) Console.WriteLine("no button " + name + " on the screen");
+		else if (!button.Tap()) Console.WriteLine(name + " is disabled or hidden");
+	}
+
+	// What the screen shows: the panel in view, the visible texts, the fuel, the damage and the car's place.
+	static void Screen()
+	{
+		var live = Host.SceneObjects().Where(Host.IsLive).ToList();
+		foreach (UIPanelManager panels in live.Select(g => g.GetComponent<UIPanelManager>()).Where(p => p != null))
+			Console.WriteLine("panel: " + (panels.CurrentPanel != null ? panels.CurrentPanel.name : "none"));
+		foreach (GameObject g in live)
+		{
+			if (g.renderer == null || !g.renderer.enabled) continue;
+			SpriteText text = g.GetComponent<SpriteText>();
+			UIButton button = g.GetComponent<UIButton>();
+			string shown = text != null ? text.Text : button != null ? button.Text : null;
+			if (button != null) Console.WriteLine("  [" + g.name + "]" + (string.IsNullOrEmpty(shown) ? "" : " " + shown) + (button.controlIsEnabled ? "" : " (disabled)"));
+			else if (!string.IsNullOrEmpty(shown)) Console.WriteLine("  " + g.name + ": " + shown);
+		}
+		UIFruitBar fuel = live.Select(g => g.GetComponent<UIFruitBar>()).FirstOrDefault(f => f != null);
+		if (fuel != null)
+		{
+			MeshRenderer[] slices = fuel.GetComponentsInChildren<MeshRenderer>();
+			Console.WriteLine("fuel: " + slices.Count(r => r.enabled) + " of " + slices.Length + " slices");
+		}
+		UIDamage damage = live.Select(g => g.GetComponent<UIDamage>()).FirstOrDefault(d => d != null);
+		GameObject ticker = GameObject.Find("Damage/Bar Ticker");
+		if (damage != null && ticker != null)
+			Console.WriteLine("damage: " + Mathf.RoundToInt((ticker.transform.localPosition.x - damage.startPos) / (damage.endPos - damage.startPos) * 100f) + "%");
+		GameObject car = GameObject.Find("Car/CarContainer");
+		if (car != null) Console.WriteLine("car across the road: " + car.transform.localPosition.x.ToString("0.0", CultureInfo.InvariantCulture));
+		if (EtceteraAndroid.AlertText != null) Console.WriteLine("alert: " + EtceteraAndroid.AlertText);
+	}
+}

@@ -1,0 +1,81 @@
+// Stand-in for Unity's Input, Screen, Application, Handheld and Debug: they read what the host set and print what the device would show.
+using System;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+
+	public struct Touch
+	{
+		public int fingerId;
+		public Vector2 position;
+		public TouchPhase phase;
+	}
+
+	public static class Input
+	{
+		internal static bool fingerDown;
+		static bool touching;
+		static TouchPhase phase;
+		public static Vector3 acceleration;
+		public static DeviceOrientation deviceOrientation;
+
+		internal static void Reset() { fingerDown = touching = false; acceleration = Vector3.zero; deviceOrientation = DeviceOrientation.LandscapeLeft; }
+
+		internal static void NextFrame()
+		{
+			if (fingerDown) { phase = touching && phase != TouchPhase.Ended ? TouchPhase.Stationary : TouchPhase.Began; touching = true; }
+			else if (touching && phase != TouchPhase.Ended) phase = TouchPhase.Ended;
+			else touching = false;
+		}
+
+		public static int touchCount { get { return touching ? 1 : 0; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index >= touchCount) throw new ArgumentOutOfRangeException(nameof(index));
+			return new Touch { fingerId = 0, position = new Vector2(Screen.width / 2f, Screen.height / 2f), phase = phase };
+		}
+		// A phone has no keyboard axes.
+		public static float GetAxis(string axisName) { return 0f; }
+	}
+
+	public static class Screen
+	{
+		public static int width = 960, height = 640;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
+		internal static void Reset() { width = 960; height = 640; sleepTimeout = SleepTimeout.SystemSetting; orientation = ScreenOrientation.LandscapeLeft; }
+	}
+
+	public static class Application
+	{
+		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static int loadedLevel { get { return Engine.loadedLevel; } }
+		// Takes effect at the end of the frame.
+		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
+		public static bool CanStreamedLevelBeLoaded(int levelIndex) { return Engine.levels.ContainsKey(levelIndex); }
+		public static void OpenURL(string url) { Debug.Log("[web] " + url); }
+	}
+
+	public static class Handheld
+	{
+		public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { Debug.Log("[movie] " + path); }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogWarning(object message) { Console.WriteLine(message); }
+		public static void LogError(object message) { Console.Error.WriteLine(message); }
+	}
+}

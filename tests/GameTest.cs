@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test launches the game afresh, as the start command does, with its own PlayerPrefs file.
+public abstract class GameTest : IDisposable
+{
+	protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".xml");
+
+	// The game and the plug-ins keep their state in statics, as Unity does between scenes: put them back.
+	protected static void ResetStatics()
+	{
+		foreach (Assembly assembly in new[] { typeof(Constants).Assembly, typeof(EtceteraAndroid).Assembly })
+			foreach (Type type in assembly.GetTypes().Where(t => t.Namespace != "UnityEngine" && !t.Name.Contains('<') && !t.IsGenericTypeDefinition))
+			{
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.Name.Contains('<')) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				type.TypeInitializer?.Invoke(null, null);
+			}
+	}
+
+	protected void Launch(int width = 960, int height = 640)
+	{
+		ResetStatics();
+		Game.Launch(width, height, prefsFile);
+	}
+
+	// A restart of the app: what was saved stays, everything else starts afresh.
+	protected void Restart()
+	{
+		Host.Quit();
+		Launch();
+	}
+
+	protected static void Run(params string[] commands)
+	{
+		foreach (string command in commands) Program.Command(command);
+		Assert.Empty(Host.Errors);
+	}
+
+	protected static GameObject Live(string name) { return Host.SceneObjects().FirstOrDefault(g => g.name == name && Host.IsLive(g)); }
+
+	protected static string Panel(int index = 0)
+	{
+		return Host.SceneObjects().Where(Host.IsLive).Select(g => g.GetComponent<UIPanelManager>()).Where(p => p != null).ElementAt(index).CurrentPanel?.name;
+	}
+
+	public void Dispose()
+	{
+		if (File.Exists(prefsFile)) File.Delete(prefsFile);
+	}
+}
