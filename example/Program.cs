@@ -59,6 +59,15 @@ public static class Program
 		else if (!button.Tap()) Console.WriteLine(name + " is disabled or hidden");
 	}
 
+	static System.Collections.Generic.IEnumerable<Transform> Descendants(Transform parent)
+	{
+		foreach (Transform child in parent)
+		{
+			yield return child;
+			foreach (Transform t in Descendants(child)) yield return t;
+		}
+	}
+
 	// What the screen shows: the panel in view, the visible texts, the fuel, the damage and the car's place.
 	static void Screen()
 	{
@@ -77,8 +86,8 @@ public static class Program
 		UIFruitBar fuel = live.Select(g => g.GetComponent<UIFruitBar>()).FirstOrDefault(f => f != null);
 		if (fuel != null)
 		{
-			MeshRenderer[] slices = fuel.GetComponentsInChildren<MeshRenderer>();
-			Console.WriteLine("fuel: " + slices.Count(r => r.enabled) + " of " + slices.Length + " slices");
+			var slices = Descendants(fuel.transform).Select(t => t.GetComponent<MeshRenderer>()).Where(r => r != null).ToList();
+			Console.WriteLine("fuel: " + slices.Count(r => r.enabled && Host.IsLive(r.gameObject)) + " of " + slices.Count + " slices");
 		}
 		UIDamage damage = live.Select(g => g.GetComponent<UIDamage>()).FirstOrDefault(d => d != null);
 		GameObject ticker = GameObject.Find("Damage/Bar Ticker");

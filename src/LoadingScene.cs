@@ -151,7 +151,7 @@ public class LoadingScene : MonoBehaviour {
 			{
 				uiManager.CallBackFromFacebook();
 			}
-			else if(b_main)
+			else if(b_main && !b_isError)
 			{
 				// load main
 				Handheld.PlayFullScreenMovie("Calteno.mp4", Color.black, FullScreenMovieControlMode.CancelOnInput);

@@ -32,7 +32,8 @@ public class UIButton : AutoSpriteBase
 			MethodInfo method = type.GetMethod(methodToInvoke, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 			if (method != null)
 			{
-				method.Invoke(scriptWithMethodToInvoke, null);
+				try { method.Invoke(scriptWithMethodToInvoke, null); }
+				catch (TargetInvocationException e) { Host.ReportError(e.InnerException); }
 				return true;
 			}
 		}

@@ -14,6 +14,17 @@ public class UIPanelManager : MonoBehaviour
 	/// </summary>
 	public GameObject CurrentPanel;
 
+	/// <summary>
+	/// The panel shown when the scene starts; the others are hidden then, after the scene's Awake calls.
+	/// </summary>
+	public GameObject initialPanel;
+
+	void Start()
+	{
+		if (CurrentPanel == null && initialPanel != null)
+			BringInImmediate(System.Array.IndexOf(panels, initialPanel));
+	}
+
 	public void BringIn(int index)
 	{
 		BringInImmediate(index);

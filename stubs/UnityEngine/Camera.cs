@@ -17,7 +17,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				return Engine.SceneObjects().Where(g => g.IsLive && g.tag == "MainCamera")
+				return Engine.objects.Where(g => g.tag == "MainCamera" && !g.isPrefab && g.IsLive)
 					.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 			}
 		}

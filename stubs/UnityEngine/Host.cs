@@ -61,7 +61,7 @@ namespace UnityEngine
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}
 
-		internal static void ReportError(Exception e)
+		public static void ReportError(Exception e)
 		{
 			Errors.Add(e);
 			Console.Error.WriteLine(e);

@@ -9,6 +9,8 @@ namespace UnityEngine
 	public class Object
 	{
 		[NonSerialized] internal bool destroyed;
+		static int lastId;
+		[NonSerialized] internal readonly int id = ++lastId;
 		[NonSerialized] string objectName = string.Empty;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }

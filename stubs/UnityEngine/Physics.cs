@@ -130,18 +130,21 @@ namespace UnityEngine
 		// Sends Enter for new overlaps and Exit for ended ones.
 		internal static void Step()
 		{
+			// Sorted by their left edge, so each collider is compared only with those it may reach along x.
 			List<Collider> all = ActiveColliders();
 			var bounds = all.ToDictionary(c => c, c => c.WorldBounds());
+			var bodies = all.ToDictionary(c => c, c => c.attachedRigidbody);
+			all.Sort((a, b) => bounds[a].min.x.CompareTo(bounds[b].min.x));
 			var now = new Dictionary<(Collider, Collider), bool>();
 			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+				for (int j = i + 1; j < all.Count && bounds[all[j]].min.x <= bounds[all[i]].max.x; j++)
 				{
 					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies[a], rb = bodies[b];
 					if (ra != null && ra == rb || ignored.Contains((a, b)) || !bounds[a].Overlaps(bounds[b])) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (trigger ? ra == null && rb == null : !(ra != null && !ra.isKinematic || rb != null && !rb.isKinematic)) continue;
-					now[(a, b)] = trigger;
+					now[a.id < b.id ? (a, b) : (b, a)] = trigger;
 				}
 			var previous = touching;
 			touching = now;
