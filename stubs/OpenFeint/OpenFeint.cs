@@ -12,8 +12,8 @@ public static class OpenFeint
 	public enum eDashboardPage { ACHIEVEMENTS, LEADERBOARDS }
 
 	public static string gameName;
-	public static readonly HashSet<string> UnlockedAchievements = new HashSet<string>();
-	public static readonly Dictionary<string, long> BestScores = new Dictionary<string, long>();
+	public static HashSet<string> UnlockedAchievements = new HashSet<string>();
+	public static Dictionary<string, long> BestScores = new Dictionary<string, long>();
 
 	/// <summary>
 	/// The page of the dashboard last opened ("DEFAULT" when opened without a page); null if never.
