@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 1, 4, 5 and 6: from launch through the menu, the mode select and the loading screens to a running race.
+public class StartTests : GameTest
+{
+	// What the action printed (stdout), as the start command shows it.
+	static string Said(Action action)
+	{
+		TextWriter was = Console.Out;
+		StringWriter said = new StringWriter();
+		Console.SetOut(said);
+		try { action(); } finally { Console.SetOut(was); }
+		return said.ToString();
+	}
+
+	static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+	static bool Shown(string name) { GameObject g = Live(name); return g != null && g.renderer.enabled; }
+	static string Text(string name) { return Live(name).GetComponent<SpriteText>().Text; }
+
+	static void StepUntilLevel(int level)
+	{
+		for (int i = 0; i < 100 && Host.LoadedLevel != level; i++) Host.Step();
+		Assert.Equal(level, Host.LoadedLevel);
+	}
+
+	// Which mode buttons, BEGINNER to MASTER, can be tapped.
+	static bool[] Enabled() { return new[] { "beginner", "novice", "advanced", "expert", "master" }.Select(m => Live("Btn_" + m).GetComponent<UIButton>().controlIsEnabled).ToArray(); }
+
+	// From the menu, taps a mode and lets level 1 load.
+	static void ToLevel1(string button)
+	{
+		Run("wait 3", "tap Btn_play", "tap " + button);
+		StepUntilLevel(1);
+	}
+
+	[Fact]
+	public void BootLoadsTheDataPlaysTheIntroAndShowsTheMainMenu()
+	{
+		Assert.Contains("[movie] Calteno.mp4", Said(() => Launch()));
+		Assert.Equal(5, XmlParser.GetObjects().Length);
+		Assert.True(Constants.loadSubText.subTextLength > 0 && Constants.loadTip.subTextLength > 0);
+		Assert.Equal(15, Constants.loadTip.factLength);
+		Assert.False(Shown("ErrorText"));
+		Run("wait 1");
+		Assert.True(Host.IsLive(Live("Overlay")));
+		Assert.Null(Panel());
+		Run("wait 2");
+		Assert.Null(Live("Overlay"));
+		Assert.Equal("MAIN", Panel());
+	}
+
+	[Fact]
+	public void AMissingOrBrokenConfigShowsItsErrorAndStopsTheBoot()
+	{
+		string was = Host.ResourcesPath, copy = Path.Combine(Path.GetTempPath(), "res-" + Guid.NewGuid());
+		try
+		{
+			foreach (string file in Directory.GetFiles(was, "*", SearchOption.AllDirectories))
+			{
+				string to = Path.Combine(copy, Path.GetRelativePath(was, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(file, to);
+			}
+			Host.ResourcesPath = copy;
+			foreach (string config in new[] { null, "<CONFIG><LEVEL MODE=\"BEGINNER\" UNLOCK=\"x\"/></CONFIG>" })
+			{
+				if (config == null) File.Delete(Path.Combine(copy, "config.xml"));
+				else File.WriteAllText(Path.Combine(copy, "config.xml"), config);
+				string said = Said(() => { Launch(); Run("wait 3"); });
+				Assert.DoesNotContain("[movie]", said);
+				Assert.True(Shown("ErrorText"));
+				Assert.Contains("Exception", Text("ErrorText"));
+				Assert.Equal("LOADING", Panel());
+				Assert.Null(Constants.loadTip);
+			}
+		}
+		finally
+		{
+			Host.ResourcesPath = was;
+			Directory.Delete(copy, true);
+		}
+	}
+
+	[Fact]
+	public void ModeSelectOnANewSaveLeadsThroughTheLoadingScreenToTheRace()
+	{
+		Launch();
+		Run("wait 3", "tap Btn_play");
+		Assert.Equal("MODE", Panel());
+		Assert.Equal(new[] { true, false, false, false, false }, Enabled());
+		UIModeSelect select = Find<UIModeSelect>();
+		Assert.All(select.beginnerStars.GetComponentsInChildren<StarGroup>(), s => Assert.True(s.off.renderer.enabled && !s.on.renderer.enabled));
+		Assert.All(select.noviceStars.GetComponentsInChildren<StarGroup>(), s => Assert.False(s.off.renderer.enabled || s.on.renderer.enabled));
+		Assert.Equal("Score 1,500 points in Beginner to unlock Novice.", Text("UnlockText"));
+		Run("tap Btn_beginner");
+		Assert.Equal("LOADING", Panel());
+		Assert.Equal("BEGINNER", Constants.fact.mode);
+		Assert.Equal(Constants.fact.textInfo, Text("FactText"));
+		Run("wait 1.6");
+		Assert.Equal(1, Host.LoadedLevel);
+	}
+
+	[Fact]
+	public void SavedProgressEnablesTheUnlockedModesAndCarriesTheChoiceToTheStartPage()
+	{
+		Launch();
+		GameData.currentUnlockMode = "NOVICE";
+		GameData.SetBestScore(2600, "BEGINNER");
+		GameData.SaveGameData();
+		Restart();
+		Run("wait 3", "tap Btn_play");
+		Assert.Equal(new[] { true, true, false, false, false }, Enabled());
+		Assert.Equal(2, Find<UIModeSelect>().beginnerStars.GetComponentsInChildren<StarGroup>().Count(s => s.on.renderer.enabled));
+		Assert.Equal("Score 3,000 points in Novice to unlock Advanced.", Text("UnlockText"));
+		Run("tap Btn_novice");
+		StepUntilLevel(1);
+		Assert.Equal("NOVICE", Constants.s_currentMode);
+		Run("wait 1.6", "tap Btn_continue");
+		Assert.StartsWith("On this level you'll be collecting Calteno® Oranges.", Text("InfoText"));
+		Assert.True(Host.IsLive(Live("PageNOVICE")) && !Host.IsLive(Live("PageBEGINNER")));
+	}
+
+	[Fact]
+	public void LoadingScreenShowsContinueAfterOneAndAHalfSecondsThenTheStartPage()
+	{
+		Launch();
+		ToLevel1("Btn_beginner");
+		Run("wait 1.4");
+		Assert.Equal("LOADING", Panel());
+		Assert.False(Shown("Btn_continue"));
+		Assert.True(Shown("LoadingText"));
+		Assert.Equal(Constants.fact.textInfo, Text("FactText"));
+		Run("wait 0.2");
+		Assert.True(Shown("Btn_continue") && !Shown("LoadingText"));
+		Run("tap Btn_continue");
+		Assert.Equal("STARTRACE", Panel());
+		Assert.StartsWith("On this level you'll be collecting Calteno® Lemons & Limes.", Text("InfoText"));
+	}
+
+	[Fact]
+	public void RaceStartsAfterTheCountdownWithItsSoundsASecondApart()
+	{
+		Launch();
+		ToLevel1("Btn_beginner");
+		Run("wait 1.6", "tap Btn_continue", "tap Btn_startRace", "wait 0.5");
+		Assert.Equal("GAME", Panel());
+		string[] sounds = { "startlights_321", "startlights_321", "startlights_321", "startlights_go", "gameMusic" };
+		for (int i = 0; i < sounds.Length; i++)
+		{
+			Assert.StartsWith("[sound] " + sounds[i] + Environment.NewLine, Said(() => Run("wait 1")));
+			if (i < 3) Assert.Equal((3 - i).ToString(), Text("Count321"));
+			Assert.Equal(i == 3, Live("Go") != null);
+			Assert.Equal(i == 4, Live("Btn_pause").GetComponent<UIButton>().controlIsEnabled);
+		}
+		Transform car = Live("Car").transform;
+		Vector3 start = car.position;
+		Run("wait 2");
+		Assert.True(Vector3.Distance(start, car.position) > 5f);
+		Assert.InRange(new Vector3(car.position.x, 0f, car.position.z).magnitude, 140f, 160f);
+		Assert.True(Live("Slice1").renderer.material.color.a < 1f);
+		Assert.Contains(Host.SceneObjects().Where(Host.IsLive).Select(g => g.GetComponent<Objects>()).Where(o => o != null),
+			o => o.transform.position.y > -100f && Vector3.Dot(o.transform.position - car.position, car.forward) > 0f);
+		Assert.True(Constants.in_currentScore > 0);
+		Run("tap Btn_pause");
+		Assert.Equal("PAUSE", Panel());
+	}
+
+	[Fact]
+	public void ALaterLoadOfTheMenuDoesNotBootAgain()
+	{
+		Launch();
+		LoadTips tips = Constants.loadTip;
+		ToLevel1("Btn_beginner");
+		Run("wait 1.6");
+		Find<UIInGameManager>().ClickMode();
+		string said = Said(() => { StepUntilLevel(0); Run("wait 1.6", "tap Btn_continue"); });
+		Assert.DoesNotContain("[movie]", said);
+		Assert.Same(tips, Constants.loadTip);
+		Assert.Equal("MODE", Panel());
+	}
+}
