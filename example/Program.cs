@@ -83,6 +83,8 @@ public static class Program
 			if (button != null) Console.WriteLine("  [" + g.name + "]" + (string.IsNullOrEmpty(shown) ? "" : " " + shown) + (button.controlIsEnabled ? "" : " (disabled)"));
 			else if (!string.IsNullOrEmpty(shown)) Console.WriteLine("  " + g.name + ": " + shown);
 		}
+		DotControl dots = live.Select(g => g.GetComponent<DotControl>()).FirstOrDefault(d => d != null);
+		if (dots != null) Console.WriteLine("dots: " + string.Concat(Descendants(dots.transform).OrderBy(t => t.position.x).Select(t => t.GetComponent<Dot>() != null ? "o" : "*")));
 		UIFruitBar fuel = live.Select(g => g.GetComponent<UIFruitBar>()).FirstOrDefault(f => f != null);
 		if (fuel != null)
 		{

@@ -53,8 +53,10 @@ namespace UnityEngine
 	{
 		public static int width = 960, height = 640;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		internal static void Reset() { width = 960; height = 640; sleepTimeout = SleepTimeout.SystemSetting; orientation = ScreenOrientation.LandscapeLeft; }
+		static ScreenOrientation turned = ScreenOrientation.LandscapeLeft;
+		// The device shows the screen turning.
+		public static ScreenOrientation orientation { get { return turned; } set { if (value != turned) Debug.Log("[screen] " + value); turned = value; } }
+		internal static void Reset() { width = 960; height = 640; sleepTimeout = SleepTimeout.SystemSetting; turned = ScreenOrientation.LandscapeLeft; }
 	}
 
 	public static class Application

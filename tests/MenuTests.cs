@@ -1,0 +1,225 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 2, 3 and 19 to 23: menu pages, sound switch, OpenFeint, citrus facts, orientation, device assets, analytics.
+public class MenuTests : GameTest
+{
+	// What the device printed while the commands ran (sounds, web pages, movies).
+	static string Heard(params string[] commands)
+	{
+		TextWriter old = Console.Out;
+		var heard = new StringWriter();
+		Console.SetOut(heard);
+		try { Run(commands); }
+		finally { Console.SetOut(old); }
+		return heard.ToString();
+	}
+
+	// The place of the lit dot among the help dots, left to right.
+	static int LitDot()
+	{
+		return Live("Dots").GetComponentsInChildren<UIButton>().OrderBy(b => b.transform.position.x).ToList().FindIndex(b => b.GetComponent<Dot>() == null);
+	}
+
+	static GameObject Find(string name) { return Host.SceneObjects().First(g => g.name == name); }
+
+	// A loading screen's new fact, as a mode button draws it before the race scene loads.
+	static void DrawFact() { Find("CitrusFact").GetComponent<CitrusFact>().SetupSlice(true); }
+
+	[Fact]
+	public void MainMenuPagesHelpDotsAndLinks()
+	{
+		Launch();
+		Run("wait 3", "tap Btn_info");
+		Assert.Equal("INFO", Panel());
+		string heard = Heard("tap Btn_replay", "tap Btn_calteno", "tap Btn_facebook", "tap Btn_twitter", "tap Btn_youtube");
+		foreach (string shown in new[] { "[movie] Calteno.mp4", "www.calteno.com", "facebook.com/Calteno", "twitter.com/calteno", "youtube.com/calteno" })
+			Assert.Contains(shown, heard);
+		Run("tap Btn_back");
+		Assert.Equal("MAIN", Panel());
+
+		Run("tap Btn_help", "swipe 2");
+		Assert.Equal("HELP", Panel());
+		Assert.Contains("1460302", OpenFeint.UnlockedAchievements);
+		Assert.Equal(2, LitDot());
+		Run("swipe 0", "swipe 3");
+		Assert.Equal(3, LitDot());
+		Run("tap Btn_back", "tap Btn_help");
+		Assert.Equal(0, LitDot());
+		Assert.Equal(0, Live("HelpList").GetComponent<UIScrollList>().SnappedItem);
+	}
+
+	[Fact]
+	public void SoundSwitchSilencesEverythingAndSurvivesARestart()
+	{
+		Launch();
+		Run("wait 3");
+		AudioSource music = AudioManager.Music.audio;
+		Assert.True(music.isPlaying);
+		Run("tap Btn_audio");
+		Assert.False(music.isPlaying);
+		Assert.Null(Live("Sound_on"));
+		Assert.NotNull(Live("Sound_off"));
+		Assert.DoesNotContain("[sound]", Heard("tap Btn_info", "tap Btn_back"));
+
+		Restart();
+		Run("wait 3");
+		Assert.False(AudioManager.Music.audio.isPlaying);
+		Assert.NotNull(Live("Sound_off"));
+		string heard = Heard("tap Btn_audio");
+		Assert.Contains("[sound] buttonClick", heard);
+		Assert.Contains("[sound] mainMusic", heard);
+		Assert.NotNull(Live("Sound_on"));
+	}
+
+	[Fact]
+	public void OpenFeintChoiceAndDashboardPages()
+	{
+		Launch();
+		Run("wait 3", "tap Btn_GC");
+		Assert.Equal("GAME_CENTER", GameData.GetAchType());
+		Assert.Null(Panel());
+		Assert.NotNull(Live("Overlay"));
+		Run("wait 2.5");
+		Assert.Equal("MAIN", Panel());
+		Assert.Null(Live("Overlay"));
+
+		// The first opening, whichever button, shows the default page; later ones their own page.
+		Run("tap Btn_leader");
+		Assert.Equal("DEFAULT", OpenFeint.DashboardPage);
+		Run("tap Btn_leader");
+		Assert.Equal("LEADERBOARDS", OpenFeint.DashboardPage);
+		Restart();
+		Run("wait 3", "tap Btn_achieve");
+		Assert.Equal("ACHIEVEMENTS", OpenFeint.DashboardPage);
+	}
+
+	[Fact]
+	public void CitrusFactsOfTheModeWithoutRepeatsAcrossARestart()
+	{
+		Launch();
+		Run("wait 3", "tap Btn_play", "tap Btn_beginner");
+		Assert.Equal("BEGINNER", Constants.fact.mode);
+		Assert.Equal(Constants.fact.textInfo, Live("FactText").GetComponent<SpriteText>().Text);
+		string first = Constants.fact.textInfo;
+
+		Restart();
+		Run("wait 3");
+		// The two facts left come next; then the mode's facts are all there again.
+		var shown = new[] { first, Constants.loadTip.GetFactData("BEGINNER").textInfo, Constants.loadTip.GetFactData("BEGINNER").textInfo };
+		Assert.Equal(3, shown.Distinct().Count());
+		Assert.Equal(3, GameData.tipBeginner.Split(',').Length);
+		Assert.Equal("BEGINNER", Constants.loadTip.GetFactData("BEGINNER").mode);
+
+		// MASTER goes through every fact once before any comes again.
+		var master = Enumerable.Range(0, Constants.loadTip.factLength).Select(i => Constants.loadTip.GetFactData("MASTER").index).ToList();
+		Assert.Equal(Enumerable.Range(0, Constants.loadTip.factLength), master.OrderBy(i => i));
+	}
+
+	[Fact]
+	public void OnlyTheLandscapeSidesTurnTheScreen()
+	{
+		Launch();
+		Run("wait 3", "turn LandscapeRight");
+		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
+		Assert.Equal(CheckingDeviceRotation.RIGHT, CheckingDeviceRotation.s_orientation);
+		foreach (string pose in new[] { "Portrait", "PortraitUpsideDown", "FaceUp", "FaceDown" })
+		{
+			Run("turn " + pose);
+			Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
+		}
+		// One rotation checker lives on through the race scene.
+		Run("tap Btn_play", "tap Btn_beginner", "wait 2", "turn LandscapeLeft");
+		Assert.Equal(1, Host.LoadedLevel);
+		Assert.Single(Host.SceneObjects(), g => g.GetComponent<CheckingDeviceRotation>() != null);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+		Assert.Equal(CheckingDeviceRotation.LEFT, CheckingDeviceRotation.s_orientation);
+	}
+
+	// Device classes by screen size: under 480 on a side is 3G, up to 960 on a side 4G, above that iPad.
+	[Theory]
+	[InlineData(479, 640, DeviceInfo.GEN_3G, "uimain", true)]
+	[InlineData(480, 480, DeviceInfo.GEN_4G, "uimain-hd", false)]
+	[InlineData(1024, 960, DeviceInfo.GEN_4G, "uimain-hd", false)]
+	[InlineData(961, 961, DeviceInfo.GEN_IPAD, "uimain-hd", false)]
+	public void FirstStartTexturesAndFontsByDeviceClass(int width, int height, int gen, string texture, bool smallFont)
+	{
+		Launch(width, height);
+		Assert.Equal(gen, DeviceInfo.GEN);
+		Assert.Equal(texture, Level0.UIMain.mainTexture.name);
+		Assert.Equal(texture.Replace("main", "game"), Level0.UIGame.mainTexture.name);
+		SpriteText label = Live("LoadingText").GetComponent<SpriteText>();
+		Assert.Equal(smallFont, label.font != null && label.font.fontDef.name == "calteno_font_txt");
+		Assert.Equal("calteno_font", label.renderer.material.mainTexture.name);
+	}
+
+	[Theory]
+	[InlineData(480, 320, "uigame", null, 280f)]
+	[InlineData(960, 640, "uigame_damagebar-hd", "uigame_damagebar_warnglow-hd", 270f)]
+	public void DamageBarTexturesAndPlaceByDevice(int width, int height, string texture, string glow, float y)
+	{
+		Launch(width, height);
+		Run("wait 3", "tap Btn_play", "tap Btn_beginner", "wait 3.5", "tap Btn_continue", "tap Btn_startRace");
+		GameObject bar = Live("Damage");
+		Assert.Equal(y, bar.transform.localPosition.y);
+		Assert.Equal(texture, bar.renderer.material.mainTexture.name);
+		Assert.Equal(glow, bar.renderer.material.GetTexture("_BlendTex")?.name);
+	}
+
+	[Fact]
+	public void LoadingCoverFadesOutThenInAndFinishesTheLoad()
+	{
+		Launch();
+		Run("wait 3");
+		// The loading page in view, as on a way back from the race.
+		UIMainManager ui = Live("UI Control").GetComponent<UIMainManager>();
+		ui.Loading(Constants.LOAD_PAGE.HOME, true, false);
+		FadeOutUI cover = Find("Cover").GetComponent<FadeOutUI>();
+		AutoSprite sprite = cover.GetComponent<AutoSprite>();
+		cover.CheckScreen();
+		Assert.Equal(960f, sprite.width);
+		Assert.Equal("default_iphone-hd", sprite.renderer.material.mainTexture.name);
+
+		cover.FadeOut();
+		Run("wait 2");
+		Assert.True(Host.IsLive(cover.gameObject));
+		Assert.InRange(sprite.Color.a, 0.01f, 0.99f);
+		Run("wait 1.5");
+		Assert.Equal(0f, sprite.Color.a);
+		Assert.False(cover.gameObject.active);
+		Assert.Equal("MAIN", Panel());
+
+		// Faded in, the cover finishes the load in: the home page loads level 0 afresh.
+		ui.Loading(Constants.LOAD_PAGE.HOME, true, false);
+		DrawFact();
+		cover.FadeIn();
+		Run("wait 2.5");
+		Assert.Equal(1f, sprite.Color.a);
+		Assert.True(cover == null);
+		Assert.Equal("LOADING", Panel());
+	}
+
+	[Fact]
+	public void UILoadingLoadsTheRace()
+	{
+		Launch();
+		Run("wait 3");
+		DrawFact();
+		new GameObject("Loader").AddComponent<UILoading>();
+		Run("wait 0.4");
+		Assert.Equal(0, Host.LoadedLevel);
+		Run("wait 0.2");
+		Assert.Equal(1, Host.LoadedLevel);
+	}
+
+	[Fact]
+	public void AnalyticsRecordsThePageViewsOnlineAndOffline()
+	{
+		Launch();
+		Run("wait 3", "tap Btn_info", "tap Btn_back", "net off", "tap Btn_help", "tap Btn_back", "tap Btn_play");
+		Assert.Equal(new[] { "START_GAME", "INFO_PAGE", "HELP_PAGE", "SELECTION_PAGE" }, Google.analytics.PageViews.Select(p => p.Substring(p.IndexOf("AN-") + 3)));
+	}
+}
