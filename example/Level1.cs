@@ -321,8 +321,8 @@ public static class Level1
 		for (int i = 1; i <= 3; i++)
 		{
 			StarGroup star = Scene.Make<StarGroup>("Star" + i, stars);
-			star.on = Sprite("StarOn", star.transform);
-			star.off = Sprite("StarOff", star.transform);
+			star.on = Scene.Text(star.name, star.transform, "★").gameObject;
+			star.off = Scene.Text(star.name, star.transform, "☆").gameObject;
 		}
 		result.nextRaceButton = Scene.Button("Btn_nextRace", result.transform, ui, "ClickNextRace", "Next race");
 		result.playAgainButton = Scene.Button("Btn_retry", result.transform, ui, "ClickRetry", "Play again");
