@@ -68,7 +68,7 @@ public static class Program
 		}
 	}
 
-	// What the screen shows: the panel in view, the visible texts, the fuel, the damage and the car's place.
+	// What the screen shows: the panel in view, the visible texts, the fuel, the boost bar, the damage and the car's place.
 	static void Screen()
 	{
 		var live = Host.SceneObjects().Where(Host.IsLive).ToList();
@@ -91,6 +91,8 @@ public static class Program
 			var slices = Descendants(fuel.transform).Select(t => t.GetComponent<MeshRenderer>()).Where(r => r != null).ToList();
 			Console.WriteLine("fuel: " + slices.Count(r => r.enabled && Host.IsLive(r.gameObject)) + " of " + slices.Count + " slices");
 		}
+		UIProgressBar boost = live.Select(g => g.GetComponent<UIProgressBar>()).FirstOrDefault(b => b != null && b.renderer.enabled);
+		if (boost != null) Console.WriteLine("boost bar: " + Mathf.RoundToInt(boost.Value * 100f) + "%");
 		UIDamage damage = live.Select(g => g.GetComponent<UIDamage>()).FirstOrDefault(d => d != null);
 		GameObject ticker = GameObject.Find("Damage/Bar Ticker");
 		if (damage != null && ticker != null)
