@@ -266,7 +266,7 @@ public static class Level1
 		ui.facebookID = "facebook-app-id";
 		ui.twitterKey = "twitter-consumer-key";
 		ui.twitterSecret = "twitter-consumer-secret";
-		string[] names = { "GAME", "PAUSE", "GAMEOVER", "Help", "LOADING", "STARTRACE" };
+		string[] names = { "GAME", "PAUSE", "GAMEOVER", "HELP", "LOADING", "STARTRACE" };
 		GameObject[] panels = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++) panels[i] = Scene.Make(names[i], control.transform);
 		control.GetComponent<UIPanelManager>().panels = panels;

@@ -5,12 +5,6 @@ using Xunit;
 // Jobs 15 and 16: the game-over panel, what it saves and sends, and the buttons after the race.
 public class GameOverTests : GameTest
 {
-	// Through the menus into a running race of the mode behind the button.
-	void Race(string mode = "Btn_beginner")
-	{
-		Run("wait 3", "tap Btn_play", "tap " + mode, "wait 3.5", "tap Btn_continue", "tap Btn_startRace", "wait 5");
-	}
-
 	// Into the race again once Retry or Next race has loaded the level anew.
 	void RaceAgain()
 	{
@@ -28,15 +22,13 @@ public class GameOverTests : GameTest
 		return ui;
 	}
 
-	static bool Shown(string name) { GameObject g = Live(name); return g != null && g.renderer.enabled; }
-
 	static int Stars(string parent) { return Live(parent).GetComponentsInChildren<StarGroup>().Count(s => s.on.renderer.enabled); }
 
 	[Fact]
 	public void ResultsAreShownSavedAndSent()
 	{
 		Launch();
-		Race();
+		ToRace();
 		Crash(1500);
 		Assert.Equal("1", Live("TotalLap").GetComponent<SpriteText>().Text);
 		Assert.Equal("1,500", Live("TotalScore").GetComponent<SpriteText>().Text);
@@ -60,7 +52,7 @@ public class GameOverTests : GameTest
 	{
 		Launch();
 		GameData.SetBestScore(2500, "BEGINNER");
-		Race();
+		ToRace();
 		Crash(2500);
 		Assert.False(Shown("BestScoreText"));
 		Assert.Equal(2, Stars("Stars"));
@@ -76,7 +68,7 @@ public class GameOverTests : GameTest
 	{
 		Launch();
 		GameData.currentUnlockMode = "NOVICE";
-		Race();
+		ToRace();
 		Crash(4000);
 		Assert.False(Shown("UnlockText") || Shown("Btn_nextRace"));
 		Assert.True(Shown("Btn_retry"));
@@ -88,7 +80,7 @@ public class GameOverTests : GameTest
 	public void LeavingThePanelCancelsTheScreenSleep()
 	{
 		Launch();
-		Race();
+		ToRace();
 		UIInGameManager ui = Crash(100);
 		Run("tap Btn_help");
 		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
@@ -99,10 +91,10 @@ public class GameOverTests : GameTest
 	public void ButtonsAfterTheRace()
 	{
 		Launch();
-		Race();
+		ToRace();
 		Crash(1500);
 		Run("tap Btn_help");
-		Assert.Equal("Help", Panel());
+		Assert.Equal("HELP", Panel());
 		Run("tap Btn_back");
 		Assert.Equal("GAMEOVER", Panel());
 		Run("tap Btn_nextRace", "wait 3.2", "tap Btn_continue");

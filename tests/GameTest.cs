@@ -50,6 +50,26 @@ public abstract class GameTest : IDisposable
 		Assert.Empty(Host.Errors);
 	}
 
+	// What the device printed while the action ran (sounds, movies, web pages, alerts, posts).
+	protected static string Said(Action action)
+	{
+		TextWriter was = Console.Out;
+		var said = new StringWriter();
+		Console.SetOut(said);
+		try { action(); }
+		finally { Console.SetOut(was); }
+		return said.ToString();
+	}
+	protected static string Said(params string[] commands) { return Said(() => Run(commands)); }
+
+	// From the menu into a running race of the mode, as the README's sample session goes.
+	protected static void ToRace(string mode = "beginner")
+	{
+		Run("wait 3", "tap Btn_play", "tap Btn_" + mode, "wait 3.5", "tap Btn_continue", "tap Btn_startRace", "wait 5");
+	}
+
+	protected static bool Shown(string name) { GameObject g = Live(name); return g != null && g.renderer.enabled; }
+
 	protected static GameObject Live(string name) { return Host.SceneObjects().FirstOrDefault(g => g.name == name && Host.IsLive(g)); }
 
 	protected static string Panel(int index = 0)

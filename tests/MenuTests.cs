@@ -7,17 +7,6 @@ using Xunit;
 // Jobs 2, 3 and 19 to 23: menu pages, sound switch, OpenFeint, citrus facts, orientation, device assets, analytics.
 public class MenuTests : GameTest
 {
-	// What the device printed while the commands ran (sounds, web pages, movies).
-	static string Heard(params string[] commands)
-	{
-		TextWriter old = Console.Out;
-		var heard = new StringWriter();
-		Console.SetOut(heard);
-		try { Run(commands); }
-		finally { Console.SetOut(old); }
-		return heard.ToString();
-	}
-
 	// The place of the lit dot among the help dots, left to right.
 	static int LitDot()
 	{
@@ -35,7 +24,7 @@ public class MenuTests : GameTest
 		Launch();
 		Run("wait 3", "tap Btn_info");
 		Assert.Equal("INFO", Panel());
-		string heard = Heard("tap Btn_replay", "tap Btn_calteno", "tap Btn_facebook", "tap Btn_twitter", "tap Btn_youtube");
+		string heard = Said("tap Btn_replay", "tap Btn_calteno", "tap Btn_facebook", "tap Btn_twitter", "tap Btn_youtube");
 		foreach (string shown in new[] { "[movie] Calteno.mp4", "www.calteno.com", "facebook.com/Calteno", "twitter.com/calteno", "youtube.com/calteno" })
 			Assert.Contains(shown, heard);
 		Run("tap Btn_back");
@@ -63,13 +52,13 @@ public class MenuTests : GameTest
 		Assert.False(music.isPlaying);
 		Assert.Null(Live("Sound_on"));
 		Assert.NotNull(Live("Sound_off"));
-		Assert.DoesNotContain("[sound]", Heard("tap Btn_info", "tap Btn_back"));
+		Assert.DoesNotContain("[sound]", Said("tap Btn_info", "tap Btn_back"));
 
 		Restart();
 		Run("wait 3");
 		Assert.False(AudioManager.Music.audio.isPlaying);
 		Assert.NotNull(Live("Sound_off"));
-		string heard = Heard("tap Btn_audio");
+		string heard = Said("tap Btn_audio");
 		Assert.Contains("[sound] buttonClick", heard);
 		Assert.Contains("[sound] mainMusic", heard);
 		Assert.NotNull(Live("Sound_on"));

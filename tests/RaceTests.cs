@@ -14,7 +14,7 @@ public class RaceTests : GameTest
 	{
 		Launch();
 		if (mode != "beginner") { GameData.currentUnlockMode = mode.ToUpper(); GameData.SaveGameData(); Restart(); }
-		Run("wait 3", "tap Btn_play", "tap Btn_" + mode, "wait 3.5", "tap Btn_continue", "tap Btn_startRace", "wait 5");
+		ToRace(mode);
 		ui = Object.FindObjectOfType(typeof(UIInGameManager)) as UIInGameManager;
 		spawner = ui.objectMrg;
 		spawner.collectableRatio = spawner.staticObstaclesRatio = spawner.logoCollectableRatio = spawner.wrenchCollectableRatio = 0;

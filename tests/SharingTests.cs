@@ -8,22 +8,11 @@ public class SharingTests : GameTest
 {
 	const string Kept = "CALTENO_SPEEDWAY_ANFACEBOOK_SAVE";
 
-	// What the commands print (the posts, logins and alerts).
-	static string Said(params string[] commands)
-	{
-		TextWriter stdout = Console.Out;
-		StringWriter said = new StringWriter();
-		Console.SetOut(said);
-		try { Run(commands); }
-		finally { Console.SetOut(stdout); }
-		return said.ToString();
-	}
-
 	// A BEGINNER race that scores `bonus` more and ends with full damage; gives the score the panel shows.
 	string RaceToGameOver(int bonus, int laps = 0)
 	{
 		Launch();
-		Run("wait 3", "tap Btn_play", "tap Btn_beginner", "wait 3.5", "tap Btn_continue", "tap Btn_startRace", "wait 5");
+		ToRace();
 		UIInGameManager ui = (UIInGameManager)UnityEngine.Object.FindObjectOfType(typeof(UIInGameManager));
 		ui.uiScorePage.AddScore(bonus);
 		for (int i = 0; i < laps; i++) ui.uiLapCount.UpdateLap();

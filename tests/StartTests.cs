@@ -7,18 +7,7 @@ using Xunit;
 // Jobs 1, 4, 5 and 6: from launch through the menu, the mode select and the loading screens to a running race.
 public class StartTests : GameTest
 {
-	// What the action printed (stdout), as the start command shows it.
-	static string Said(Action action)
-	{
-		TextWriter was = Console.Out;
-		StringWriter said = new StringWriter();
-		Console.SetOut(said);
-		try { action(); } finally { Console.SetOut(was); }
-		return said.ToString();
-	}
-
 	static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
-	static bool Shown(string name) { GameObject g = Live(name); return g != null && g.renderer.enabled; }
 	static string Text(string name) { return Live(name).GetComponent<SpriteText>().Text; }
 
 	static void StepUntilLevel(int level)
