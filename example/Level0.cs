@@ -58,11 +58,11 @@ public static class Level0
 		select.advancedBtn = Scene.Button("Btn_advanced", select.transform, ui, "ClickAdvanced", "Advanced");
 		select.expertBtn = Scene.Button("Btn_expert", select.transform, ui, "ClickExpert", "Expert");
 		select.masterBtn = Scene.Button("Btn_master", select.transform, ui, "ClickMaster", "Master");
-		select.beginnerStars = Stars("Beginner", select.transform);
-		select.noviceStars = Stars("Novice", select.transform);
-		select.advancedStars = Stars("Advanced", select.transform);
-		select.expertStars = Stars("Expert", select.transform);
-		select.masterStars = Stars("Master", select.transform);
+		select.beginnerStars = Scene.Stars("Beginner", select.transform);
+		select.noviceStars = Scene.Stars("Novice", select.transform);
+		select.advancedStars = Scene.Stars("Advanced", select.transform);
+		select.expertStars = Scene.Stars("Expert", select.transform);
+		select.masterStars = Scene.Stars("Master", select.transform);
 		select.unlockText = Label("UnlockText", select.transform);
 		Scene.Button("Btn_back", mode, ui, "ClickMain", "Back");
 
@@ -113,18 +113,5 @@ public static class Level0
 		label.renderer.sharedMaterial = font;
 		label.gameObject.AddComponent<AdjustText>();
 		return label;
-	}
-
-	// A mode's three stars, each a lit and an empty one.
-	static Stars Stars(string mode, Transform parent)
-	{
-		Stars stars = Scene.Make<Stars>(mode + "_stars", parent);
-		for (int i = 1; i <= 3; i++)
-		{
-			StarGroup star = Scene.Make<StarGroup>(mode + "_star" + i, stars.transform);
-			star.on = Scene.Text(star.name, star.transform, "★").gameObject;
-			star.off = Scene.Text(star.name, star.transform, "☆").gameObject;
-		}
-		return stars;
 	}
 }

@@ -317,13 +317,7 @@ public static class Level1
 		result.textScore = Scene.Text("TotalScore", result.transform);
 		result.bestScore = Banner("BestScore", result.transform, "New best score!");
 		result.unlock = Banner("Unlock", result.transform, "Next mode unlocked!");
-		Transform stars = Scene.Make<Stars>("Stars", result.transform).transform;
-		for (int i = 1; i <= 3; i++)
-		{
-			StarGroup star = Scene.Make<StarGroup>("Star" + i, stars);
-			star.on = Scene.Text(star.name, star.transform, "★").gameObject;
-			star.off = Scene.Text(star.name, star.transform, "☆").gameObject;
-		}
+		Scene.Stars("Result", result.transform);
 		result.nextRaceButton = Scene.Button("Btn_nextRace", result.transform, ui, "ClickNextRace", "Next race");
 		result.playAgainButton = Scene.Button("Btn_retry", result.transform, ui, "ClickRetry", "Play again");
 		Scene.Button("Btn_home", over, ui, "ClickHome", "Home");

@@ -36,6 +36,19 @@ public static class Scene
 		return label;
 	}
 
+	// Three stars, each a lit and an empty one.
+	public static Stars Stars(string prefix, Transform parent)
+	{
+		Stars stars = Make<Stars>(prefix + "_stars", parent);
+		for (int i = 1; i <= 3; i++)
+		{
+			StarGroup star = Make<StarGroup>(prefix + "_star" + i, stars.transform);
+			star.on = Text(star.name, star.transform, "★").gameObject;
+			star.off = Text(star.name, star.transform, "☆").gameObject;
+		}
+		return stars;
+	}
+
 	public static AudioClip Clip(string name) { return new AudioClip(name); }
 
 	public static Vector3 At(float x, float y, float z) { return new Vector3(x, y, z); }

@@ -32,7 +32,7 @@ public class GameOverTests : GameTest
 		Crash(1500);
 		Assert.Equal("1", Live("TotalLap").GetComponent<SpriteText>().Text);
 		Assert.Equal("1,500", Live("TotalScore").GetComponent<SpriteText>().Text);
-		Assert.Equal(1, Stars("Stars"));
+		Assert.Equal(1, Stars("Result_stars"));
 		Assert.True(Shown("BestScoreText") && Shown("UnlockText") && Shown("Btn_nextRace"));
 		Assert.Equal(1500L, OpenFeint.BestScores["1042127"]);
 		Assert.Contains("1460152", OpenFeint.UnlockedAchievements);
@@ -55,7 +55,7 @@ public class GameOverTests : GameTest
 		ToRace();
 		Crash(2500);
 		Assert.False(Shown("BestScoreText"));
-		Assert.Equal(2, Stars("Stars"));
+		Assert.Equal(2, Stars("Result_stars"));
 		Run("tap Btn_retry");
 		RaceAgain();
 		Crash(2501);
