@@ -41,7 +41,6 @@ namespace UnityEngine
 			floats = new Dictionary<string, float>(source.floats); textures = new Dictionary<string, Texture>(source.textures);
 		}
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-		public float GetFloat(string propertyName) { return floats.TryGetValue(propertyName, out float v) ? v : 0f; }
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; if (propertyName == "_MainTex") mainTexture = texture; }
 		public Texture GetTexture(string propertyName) { return propertyName == "_MainTex" ? mainTexture : textures.TryGetValue(propertyName, out Texture t) ? t : null; }
 	}
@@ -108,7 +107,6 @@ namespace UnityEngine
 			}
 			return systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) ? new TextAsset(name, data) : null;
 		}
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		static int ReadInt(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 	}
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -43,7 +41,7 @@ namespace UnityEngine
 		public static Touch GetTouch(int index)
 		{
 			if (index >= touchCount) throw new ArgumentOutOfRangeException(nameof(index));
-			return new Touch { fingerId = 0, position = new Vector2(Screen.width / 2f, Screen.height / 2f), phase = phase };
+			return new Touch { phase = phase };
 		}
 		// A phone has no keyboard axes.
 		public static float GetAxis(string axisName) { return 0f; }
@@ -77,7 +75,5 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
 }

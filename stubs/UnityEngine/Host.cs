@@ -71,8 +71,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get { return (float)Engine.time; } }
-		public static float deltaTime { get { return fixedDeltaTime; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
-		public static int frameCount { get { return (int)Engine.frame; } }
 	}
 }

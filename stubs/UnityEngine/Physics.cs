@@ -27,7 +27,6 @@ namespace UnityEngine
 			velocity += mode == ForceMode.VelocityChange ? force : mode == ForceMode.Impulse ? force / mass
 				: mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force * Time.fixedDeltaTime / mass;
 		}
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
 		// The push fades with the distance from the explosion, to nothing at its radius.
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
@@ -80,7 +79,6 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision
@@ -88,16 +86,12 @@ namespace UnityEngine
 		public Collider collider;
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct LayerMask
@@ -169,7 +163,7 @@ namespace UnityEngine
 			{
 				Vector3 overlapMin = new Vector3(Mathf.Max(mine.min.x, theirs.min.x), Mathf.Max(mine.min.y, theirs.min.y), Mathf.Max(mine.min.z, theirs.min.z));
 				Vector3 overlapMax = new Vector3(Mathf.Min(mine.max.x, theirs.max.x), Mathf.Min(mine.max.y, theirs.max.y), Mathf.Min(mine.max.z, theirs.max.z));
-				arg = new Collision { collider = other, contacts = new[] { new ContactPoint { point = (overlapMin + overlapMax) * 0.5f, normal = Normal(mine, theirs, overlapMax - overlapMin), thisCollider = self, otherCollider = other } } };
+				arg = new Collision { collider = other, contacts = new[] { new ContactPoint { point = (overlapMin + overlapMax) * 0.5f, normal = Normal(mine, theirs, overlapMax - overlapMin) } } };
 			}
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
 			var receivers = new List<GameObject> { self.gameObject };
@@ -222,11 +216,10 @@ namespace UnityEngine
 				if (hit && tMin < best)
 				{
 					best = tMin;
-					hitInfo = new RaycastHit { point = origin + dir * tMin, normal = normal, distance = tMin, collider = c };
+					hitInfo = new RaycastHit { point = origin + dir * tMin, normal = normal, collider = c };
 				}
 			}
 			return hitInfo.collider != null;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(origin, direction, out hitInfo, distance, ~0); }
 	}
 }

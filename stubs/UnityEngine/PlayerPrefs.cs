@@ -22,28 +22,24 @@ namespace UnityEngine
 				values = new Dictionary<string, object>();
 				if (File.Exists(file))
 					foreach (XElement e in XDocument.Load(file).Root.Elements())
-						values[(string)e.Attribute("key")] = e.Name == "int" ? (int)e : e.Name == "float" ? (float)e : (object)(string)e;
+						values[(string)e.Attribute("key")] = e.Name == "int" ? (int)e : (object)(string)e;
 				return values;
 			}
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key) { return Values.TryGetValue(key, out object v) && v is float f ? f : 0f; }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
-		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+		public static string GetString(string key) { return Values.TryGetValue(key, out object v) && v is string s ? s : string.Empty; }
 
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
 			new XDocument(new XElement("prefs", Values.Select(p =>
-				new XElement(p.Value is int ? "int" : p.Value is float ? "float" : "string", new XAttribute("key", p.Key), p.Value)))).Save(file);
+				new XElement(p.Value is int ? "int" : "string", new XAttribute("key", p.Key), p.Value)))).Save(file);
 		}
 	}
 }
