@@ -46,7 +46,7 @@ public class MenuTests : GameTest
 	{
 		Launch();
 		Run("wait 3");
-		AudioSource music = AudioManager.Music.audio;
+		AudioSource music = AudioManager.Music.GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Run("tap Btn_audio");
 		Assert.False(music.isPlaying);
@@ -56,7 +56,7 @@ public class MenuTests : GameTest
 
 		Restart();
 		Run("wait 3");
-		Assert.False(AudioManager.Music.audio.isPlaying);
+		Assert.False(AudioManager.Music.GetComponent<AudioSource>().isPlaying);
 		Assert.NotNull(Live("Sound_off"));
 		string heard = Said("tap Btn_audio");
 		Assert.Contains("[sound] buttonClick", heard);

@@ -60,7 +60,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		// Takes effect at the end of the frame.
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static bool CanStreamedLevelBeLoaded(int levelIndex) { return Engine.levels.ContainsKey(levelIndex); }
