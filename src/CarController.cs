@@ -594,7 +594,7 @@ public class CarController : MonoBehaviour
 		f_slipSpeed      = 3.5f;
 		// Must match the 3 s wait in WaitForSlip so the spin-out ends with the slip.
 		f_time           = Time.time + 3.0f;
-		StartCoroutine( WaitForSlip() );
+		StartCoroutine( "WaitForSlip" );
 		
 	}
 	
@@ -608,7 +608,7 @@ public class CarController : MonoBehaviour
 	{
 		StopCoroutine("WaitNoDamage");
 		Constants.b_isNoDamage = true;
-		StartCoroutine( WaitNoDamage() );
+		StartCoroutine( "WaitNoDamage" );
 	}
 	
 	IEnumerator WaitNoDamage()

@@ -658,6 +658,7 @@ public class UIInGameManager : MonoBehaviour {
 		// no-internet callback also clear it.
 		if(!b_isClickFacebook)
 		{
+			b_isClickFacebook = true;
 			AudioManager.Sound.Click();
 			Achievement.Share();
 

@@ -186,6 +186,19 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void ASecondSlickSpinsTheCarThreeSecondsFromTheSecond()
+	{
+		Race();
+		Put("OIL_SLICK");
+		Run("wait 1.7");
+		Put("OIL_SLICK");
+		Run("wait 2.5");
+		Assert.True(Constants.b_isSlipping);
+		Run("wait 0.5");
+		Assert.False(Constants.b_isSlipping);
+	}
+
+	[Fact]
 	public void AWrenchRepairsFiftyALogoGivesAThousandAndFiveSecondsWithoutDamage()
 	{
 		Race();

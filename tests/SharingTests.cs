@@ -39,6 +39,7 @@ public class SharingTests : GameTest
 		string score = RaceToGameOver(1234);
 		Assert.DoesNotContain("Facebook dialog", Said("tap Btn_facebook"));
 		Assert.StartsWith("Login to Facebook", EtceteraAndroid.AlertText);
+		Assert.Empty(Said("tap Btn_facebook"));
 		Assert.Equal(1, PlayerPrefs.GetInt(Kept));
 		Assert.Equal(Constants.in_currentScore, PlayerPrefs.GetInt("CALTENO_SPEEDWAY_ANFACEBOOK_SCORE"));
 		Assert.DoesNotContain("Facebook", Said("alert Cancel"));

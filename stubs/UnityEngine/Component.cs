@@ -49,12 +49,16 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
+		// Only a coroutine started by name can be stopped by name.
+		public Coroutine StartCoroutine(string methodName)
 		{
-			// Iterator classes are named <Method>d__N, which gives the name StopCoroutine matches.
-			string type = routine.GetType().Name;
-			int end = type.IndexOf('>');
-			var co = new Coroutine { owner = this, routine = routine, methodName = end > 1 ? type.Substring(1, end - 1) : type };
+			var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			return Start((IEnumerator)method.Invoke(this, null), methodName);
+		}
+		Coroutine Start(IEnumerator routine, string methodName)
+		{
+			var co = new Coroutine { owner = this, routine = routine, methodName = methodName };
 			Engine.coroutines.Add(co);
 			Engine.Advance(co);
 			return co;
