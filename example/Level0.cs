@@ -95,6 +95,10 @@ public static class Level0
 		scene.errorText = error;
 		scene.loadingText = wait;
 		scene.continueButton = next;
+
+		// The sprites draw from the menu atlas.
+		foreach (MeshRenderer sprite in root.GetComponentsInChildren<MeshRenderer>())
+			if (sprite.GetComponent<SpriteText>() == null) sprite.sharedMaterial = UIMain;
 	}
 
 	// "AudioManager" with the music, sound and car sound managers, each clip named after its field.

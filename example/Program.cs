@@ -68,7 +68,8 @@ public static class Program
 		}
 	}
 
-	// What the screen shows: the panel in view, the visible texts, the fuel, the boost bar, the damage and the car's place.
+	// What the screen shows: the panel in view, the visible texts, the fuel, the boost bar, the damage, the car's place,
+	// the textures drawn and the particles emitted.
 	static void Screen()
 	{
 		var live = Host.SceneObjects().Where(Host.IsLive).ToList();
@@ -99,6 +100,9 @@ public static class Program
 			Console.WriteLine("damage: " + Mathf.RoundToInt((ticker.transform.localPosition.x - damage.startPos) / (damage.endPos - damage.startPos) * 100f) + "%");
 		GameObject car = GameObject.Find("Car/CarContainer");
 		if (car != null) Console.WriteLine("car across the road: " + car.transform.localPosition.x.ToString("0.0", CultureInfo.InvariantCulture));
+		Console.WriteLine("textures: " + string.Join(", ", live.Where(g => g.renderer != null && g.renderer.enabled && g.renderer.sharedMaterial?.mainTexture != null).Select(g => g.renderer.sharedMaterial.mainTexture).Select(t => t.name + " " + t.width + "x" + t.height).Distinct()));
+		var emitting = live.Select(g => g.GetComponent<ParticleEmitter>()).Where(e => e != null && e.emit).Select(e => e.name).ToList();
+		if (emitting.Count > 0) Console.WriteLine("emitting: " + string.Join(", ", emitting));
 		if (EtceteraAndroid.AlertText != null) Console.WriteLine("alert: " + EtceteraAndroid.AlertText);
 	}
 }

@@ -28,6 +28,7 @@ public class GoogleAnalytics
 	public void logPageView(string page)
 	{
 		PageViews.Add(page);
+		Debug.Log("[analytics] " + page);
 		string url = "http://www.google-analytics.com/__utm.gif?utmp=" + Uri.EscapeDataString(page);
 		logger.logStartRequest(url);
 		if (Application.internetReachability == NetworkReachability.NotReachable)

@@ -50,11 +50,12 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 960, height = 640;
-		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		static int sleep = SleepTimeout.SystemSetting;
 		static ScreenOrientation turned = ScreenOrientation.LandscapeLeft;
-		// The device shows the screen turning.
+		// The device shows the screen turning and its sleep setting changing.
 		public static ScreenOrientation orientation { get { return turned; } set { if (value != turned) Debug.Log("[screen] " + value); turned = value; } }
-		internal static void Reset() { width = 960; height = 640; sleepTimeout = SleepTimeout.SystemSetting; turned = ScreenOrientation.LandscapeLeft; }
+		public static int sleepTimeout { get { return sleep; } set { if (value != sleep) Debug.Log("[screen] sleep: " + (value == SleepTimeout.NeverSleep ? "never" : value == SleepTimeout.SystemSetting ? "system setting" : value + " s")); sleep = value; } }
+		internal static void Reset() { width = 960; height = 640; sleep = SleepTimeout.SystemSetting; turned = ScreenOrientation.LandscapeLeft; }
 	}
 
 	public static class Application

@@ -20,7 +20,8 @@ namespace UnityEngine
 			{
 				if (values != null) return values;
 				values = new Dictionary<string, object>();
-				if (File.Exists(file))
+				// Empty storage is a new player.
+				if (File.Exists(file) && new FileInfo(file).Length > 0)
 					foreach (XElement e in XDocument.Load(file).Root.Elements())
 						values[(string)e.Attribute("key")] = e.Name == "int" ? (int)e : (object)(string)e;
 				return values;
