@@ -90,7 +90,6 @@ public static class Level0
 		CitrusFact fact = Scene.Make<CitrusFact>("CitrusFact", loading);
 		fact.image = Scene.Make("FactImage", fact.transform);
 		fact.factText = Label("FactText", fact.transform);
-		Scene.Make("Cover", loading, typeof(FadeOutUI)).active = false;
 		LoadingScene scene = loading.gameObject.AddComponent<LoadingScene>();
 		scene.errorText = error;
 		scene.loadingText = wait;

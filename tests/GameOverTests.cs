@@ -11,15 +11,25 @@ public class GameOverTests : GameTest
 		Run("wait 3.2", "tap Btn_continue", "tap Btn_startRace", "wait 5");
 	}
 
+	static UIInGameManager Ui() { return Object.FindObjectOfType(typeof(UIInGameManager)) as UIInGameManager; }
+
 	// Sets the score through the HUD, crashes the car out and waits for the panel.
 	static UIInGameManager Crash(int score)
 	{
-		UIInGameManager ui = Object.FindObjectOfType(typeof(UIInGameManager)) as UIInGameManager;
+		UIInGameManager ui = Ui();
 		ui.uiScorePage.AddScore(score - Constants.in_currentScore);
 		ui.uiDamageBar.ApplyDamage(100);
 		Run("wait 2.2");
 		Assert.Equal("GAMEOVER", Panel());
 		return ui;
+	}
+
+	// A race just loaded starts with nothing left on from the last one.
+	static void Fresh()
+	{
+		Assert.False(Constants.b_isDoublePoint || Constants.b_isSlipping || Constants.b_isNoDamage);
+		Assert.Equal(0, Constants.in_currentScore);
+		Assert.Equal(1, Constants.in_currentLap);
 	}
 
 	static int Stars(string parent) { return Live(parent).GetComponentsInChildren<StarGroup>().Count(s => s.on.renderer.enabled); }
@@ -87,23 +97,30 @@ public class GameOverTests : GameTest
 		Assert.False(ui.IsInvoking("MakeScreenSleep"));
 	}
 
+	// Next race and Retry start afresh: what the last race had on (double points, the shield, a slip) stays behind.
 	[Fact]
 	public void ButtonsAfterTheRace()
 	{
 		Launch();
 		ToRace();
+		Run("touch down", "wait 3.5");
+		Ui().car.NoDamage();
+		Ui().uiLapCount.UpdateLap();
 		Crash(1500);
-		Run("tap Btn_help");
+		Run("touch up", "tap Btn_help");
 		Assert.Equal("HELP", Panel());
 		Run("tap Btn_back");
 		Assert.Equal("GAMEOVER", Panel());
-		Run("tap Btn_nextRace", "wait 3.2", "tap Btn_continue");
+		Run("tap Btn_nextRace", "wait 3.2");
+		Fresh();
+		Run("tap Btn_continue");
 		Assert.Equal("STARTRACE", Panel());
 		Assert.Equal("NOVICE", Constants.s_currentMode);
 		Run("tap Btn_startRace", "wait 5");
-		Crash(100);
-		Run("tap Btn_retry");
-		RaceAgain();
+		Crash(100).car.Slipping();
+		Run("tap Btn_retry", "wait 3.2");
+		Fresh();
+		Run("tap Btn_continue", "tap Btn_startRace", "wait 5");
 		Assert.Equal("NOVICE", Constants.s_currentMode);
 		Crash(100);
 		Run("tap Btn_mode", "wait 3.2", "tap Btn_continue");

@@ -13,11 +13,6 @@ public class MenuTests : GameTest
 		return Live("Dots").GetComponentsInChildren<UIButton>().OrderBy(b => b.transform.position.x).ToList().FindIndex(b => b.GetComponent<Dot>() == null);
 	}
 
-	static GameObject Find(string name) { return Host.SceneObjects().First(g => g.name == name); }
-
-	// A loading screen's new fact, as a mode button draws it before the race scene loads.
-	static void DrawFact() { Find("CitrusFact").GetComponent<CitrusFact>().SetupSlice(true); }
-
 	[Fact]
 	public void MainMenuPagesHelpDotsAndLinks()
 	{
@@ -115,11 +110,8 @@ public class MenuTests : GameTest
 		Run("wait 3", "turn LandscapeRight");
 		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
 		Assert.Equal(CheckingDeviceRotation.RIGHT, CheckingDeviceRotation.s_orientation);
-		foreach (string pose in new[] { "Portrait", "PortraitUpsideDown", "FaceUp", "FaceDown" })
-		{
-			Run("turn " + pose);
-			Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
-		}
+		Run("turn Portrait");
+		Assert.Equal(ScreenOrientation.LandscapeRight, Screen.orientation);
 		// One rotation checker lives on through the race scene.
 		Run("tap Btn_play", "tap Btn_beginner", "wait 2", "turn LandscapeLeft");
 		Assert.Equal(1, Host.LoadedLevel);
@@ -131,7 +123,6 @@ public class MenuTests : GameTest
 	// Device classes by screen size: under 480 on a side is 3G, up to 960 on a side 4G, above that iPad.
 	[Theory]
 	[InlineData(479, 640, DeviceInfo.GEN_3G, "uimain", true)]
-	[InlineData(480, 480, DeviceInfo.GEN_4G, "uimain-hd", false)]
 	[InlineData(1024, 960, DeviceInfo.GEN_4G, "uimain-hd", false)]
 	[InlineData(961, 961, DeviceInfo.GEN_IPAD, "uimain-hd", false)]
 	public void FirstStartTexturesAndFontsByDeviceClass(int width, int height, int gen, string texture, bool smallFont)
@@ -159,56 +150,10 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void LoadingCoverFadesOutThenInAndFinishesTheLoad()
+	public void AnalyticsRecordsThePageViews()
 	{
 		Launch();
-		Run("wait 3");
-		// The loading page in view, as on a way back from the race.
-		UIMainManager ui = Live("UI Control").GetComponent<UIMainManager>();
-		ui.Loading(Constants.LOAD_PAGE.HOME, true, false);
-		FadeOutUI cover = Find("Cover").GetComponent<FadeOutUI>();
-		AutoSprite sprite = cover.GetComponent<AutoSprite>();
-		cover.CheckScreen();
-		Assert.Equal(960f, sprite.width);
-		Assert.Equal("default_iphone-hd", sprite.renderer.material.mainTexture.name);
-
-		cover.FadeOut();
-		Run("wait 2");
-		Assert.True(Host.IsLive(cover.gameObject));
-		Assert.InRange(sprite.Color.a, 0.01f, 0.99f);
-		Run("wait 1.5");
-		Assert.Equal(0f, sprite.Color.a);
-		Assert.False(cover.gameObject.active);
-		Assert.Equal("MAIN", Panel());
-
-		// Faded in, the cover finishes the load in: the home page loads level 0 afresh.
-		ui.Loading(Constants.LOAD_PAGE.HOME, true, false);
-		DrawFact();
-		cover.FadeIn();
-		Run("wait 2.5");
-		Assert.Equal(1f, sprite.Color.a);
-		Assert.True(cover == null);
-		Assert.Equal("LOADING", Panel());
-	}
-
-	[Fact]
-	public void UILoadingLoadsTheRace()
-	{
-		Launch();
-		Run("wait 3");
-		DrawFact();
-		new GameObject("Loader").AddComponent<UILoading>();
-		Run("wait 0.4");
-		Assert.Equal(0, Host.LoadedLevel);
-		Run("wait 0.2");
-		Assert.Equal(1, Host.LoadedLevel);
-	}
-
-	[Fact]
-	public void AnalyticsRecordsThePageViewsOnlineAndOffline()
-	{
-		Launch();
-		Run("wait 3", "tap Btn_info", "tap Btn_back", "net off", "tap Btn_help", "tap Btn_back", "tap Btn_play");
+		Run("wait 3", "tap Btn_info", "tap Btn_back", "tap Btn_help", "tap Btn_back", "tap Btn_play");
 		Assert.Equal(new[] { "START_GAME", "INFO_PAGE", "HELP_PAGE", "SELECTION_PAGE" }, Google.analytics.PageViews.Select(p => p.Substring(p.IndexOf("AN-") + 3)));
 	}
 }

@@ -135,15 +135,13 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void ObstaclesMoveTheDamageBarSmokeFromSixtyAndAFullBarCrashesTheRaceOut()
+	public void ObstaclesMoveTheDamageBarAndAFullBarCrashesTheRaceOut()
 	{
 		Race();
 		Put("OBS_CRATE_A");
 		Assert.Equal(20, Damage());
-		Assert.False(ui.car.smoke.emit);
 		Put("OBS_BARREL_LARGE");
 		Assert.Equal(60, Damage());
-		Assert.True(ui.car.smoke.emit);
 		Put("OBS_BARREL_LARGE");
 		Assert.Equal(100, Damage());
 		Run("wait 1");

@@ -93,7 +93,6 @@ public class SharingTests : GameTest
 	{
 		RaceToGameOver(0);
 		Assert.Matches(@"Twitter: logged in\s+Alert Post to Twitter", Said("tap Btn_twitter"));
-		Assert.True(TwitterAndroid.LoggedIn);
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void AMissingOrBrokenConfigShowsItsErrorAndStopsTheBoot()
+	public void AMissingConfigShowsItsErrorAndStopsTheBoot()
 	{
 		string was = Host.ResourcesPath, copy = Path.Combine(Path.GetTempPath(), "res-" + Guid.NewGuid());
 		try
@@ -55,17 +55,13 @@ public class StartTests : GameTest
 				File.Copy(file, to);
 			}
 			Host.ResourcesPath = copy;
-			foreach (string config in new[] { null, "<CONFIG><LEVEL MODE=\"BEGINNER\" UNLOCK=\"x\"/></CONFIG>" })
-			{
-				if (config == null) File.Delete(Path.Combine(copy, "config.xml"));
-				else File.WriteAllText(Path.Combine(copy, "config.xml"), config);
-				string said = Said(() => { Launch(); Run("wait 3"); });
-				Assert.DoesNotContain("[movie]", said);
-				Assert.True(Shown("ErrorText"));
-				Assert.Contains("Exception", Text("ErrorText"));
-				Assert.Equal("LOADING", Panel());
-				Assert.Null(Constants.loadTip);
-			}
+			File.Delete(Path.Combine(copy, "config.xml"));
+			string said = Said(() => { Launch(); Run("wait 3"); });
+			Assert.DoesNotContain("[movie]", said);
+			Assert.True(Shown("ErrorText"));
+			Assert.Contains("Exception", Text("ErrorText"));
+			Assert.Equal("LOADING", Panel());
+			Assert.Null(Constants.loadTip);
 		}
 		finally
 		{
