@@ -11,7 +11,6 @@ public static class OpenFeint
 	public enum eCloudRegion { AUTO_SELECT }
 	public enum eDashboardPage { ACHIEVEMENTS, LEADERBOARDS }
 
-	public static string gameName;
 	public static HashSet<string> UnlockedAchievements = new HashSet<string>();
 	public static Dictionary<string, long> BestScores = new Dictionary<string, long>();
 
@@ -22,7 +21,6 @@ public static class OpenFeint
 
 	public static void Init(string name, string productKey, string productSecret, string appId, eCloudRegion region)
 	{
-		gameName = name;
 		Debug.Log("OpenFeint: " + name + " signed in");
 	}
 

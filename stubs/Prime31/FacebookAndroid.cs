@@ -8,17 +8,13 @@ using UnityEngine;
 /// </summary>
 public static class FacebookAndroid
 {
-	public static string appId;
-
 	/// <summary>
 	/// Whether a login session is held (set by login; the host may clear it).
 	/// </summary>
 	public static bool SessionValid;
 
-	public static void init(string facebookAppId)
-	{
-		appId = facebookAppId;
-	}
+	// No server to set up.
+	public static void init(string facebookAppId) { }
 
 	public static bool isSessionValid()
 	{

@@ -7,19 +7,13 @@ using UnityEngine;
 /// </summary>
 public static class TwitterAndroid
 {
-	public static string consumerKey;
-	public static string consumerSecret;
-
 	/// <summary>
 	/// Whether the player is logged in (set by the login dialog; the host may clear it).
 	/// </summary>
 	public static bool LoggedIn;
 
-	public static void init(string key, string secret)
-	{
-		consumerKey = key;
-		consumerSecret = secret;
-	}
+	// No server to set up.
+	public static void init(string key, string secret) { }
 
 	public static bool isLoggedIn()
 	{

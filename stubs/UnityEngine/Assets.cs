@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -23,7 +22,6 @@ namespace UnityEngine
 		readonly byte[] data;
 		public TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 		public byte[] bytes { get { return data; } }
-		public string text { get { return Encoding.UTF8.GetString(data); } }
 	}
 
 	public class Material : Object

@@ -85,7 +85,7 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+					if (!f.IsNotSerialized && f.IsPublic)
 						f.SetValue(to, Remap(f.GetValue(from), map));
 		}
 
@@ -101,9 +101,6 @@ namespace UnityEngine
 			return value;
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
