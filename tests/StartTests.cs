@@ -147,8 +147,11 @@ public class StartTests : GameTest
 		Assert.True(Vector3.Distance(start, car.position) > 5f);
 		Assert.InRange(new Vector3(car.position.x, 0f, car.position.z).magnitude, 140f, 160f);
 		Assert.True(Live("Slice1").renderer.material.color.a < 1f);
-		Assert.Contains(Host.SceneObjects().Where(Host.IsLive).Select(g => g.GetComponent<Objects>()).Where(o => o != null),
-			o => o.transform.position.y > -100f && Vector3.Dot(o.transform.position - car.position, car.forward) > 0f);
+		// The spawner draws at random each tick, and a tick may place nothing: wait for the next.
+		Func<bool> ahead = () => Host.SceneObjects().Where(Host.IsLive).Select(g => g.GetComponent<Objects>())
+			.Any(o => o != null && o.transform.position.y > -100f && Vector3.Dot(o.transform.position - car.position, car.forward) > 0f);
+		for (int i = 0; i < 50 && !ahead(); i++) Run("wait 0.1");
+		Assert.True(ahead());
 		Assert.True(Constants.in_currentScore > 0);
 		Run("tap Btn_pause");
 		Assert.Equal("PAUSE", Panel());

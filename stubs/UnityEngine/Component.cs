@@ -46,14 +46,14 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
 		// Only a coroutine started by name can be stopped by name.
 		public Coroutine StartCoroutine(string methodName)
 		{
 			var method = GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			return Start((IEnumerator)method.Invoke(this, null), methodName);
+			return Begin((IEnumerator)method.Invoke(this, null), methodName);
 		}
-		Coroutine Start(IEnumerator routine, string methodName)
+		Coroutine Begin(IEnumerator routine, string methodName)
 		{
 			var co = new Coroutine { owner = this, routine = routine, methodName = methodName };
 			Engine.coroutines.Add(co);
