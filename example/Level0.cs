@@ -96,8 +96,7 @@ public static class Level0
 		scene.continueButton = next;
 
 		// The sprites draw from the menu atlas.
-		foreach (MeshRenderer sprite in root.GetComponentsInChildren<MeshRenderer>())
-			if (sprite.GetComponent<SpriteText>() == null) sprite.sharedMaterial = UIMain;
+		Scene.Atlas(root.transform, UIMain);
 	}
 
 	// "AudioManager" with the music, sound and car sound managers, each clip named after its field.

@@ -361,7 +361,6 @@ public static class Level1
 		Scene.Button("Btn_startRace", start, ui, "ClickStartRace", "Start race");
 
 		// The sprites draw from the game atlas that both scenes share.
-		foreach (MeshRenderer sprite in control.GetComponentsInChildren<MeshRenderer>())
-			if (sprite.GetComponent<SpriteText>() == null) sprite.sharedMaterial = Level0.UIGame;
+		Scene.Atlas(control.transform, Level0.UIGame);
 	}
 }

@@ -49,6 +49,13 @@ public static class Scene
 		return stars;
 	}
 
+	// The sprites under the root (not the texts, which keep their font) draw from the atlas material.
+	public static void Atlas(Transform root, Material atlas)
+	{
+		foreach (MeshRenderer sprite in root.GetComponentsInChildren<MeshRenderer>())
+			if (sprite.GetComponent<SpriteText>() == null) sprite.sharedMaterial = atlas;
+	}
+
 	public static AudioClip Clip(string name) { return new AudioClip(name); }
 
 	public static Vector3 At(float x, float y, float z) { return new Vector3(x, y, z); }
