@@ -105,7 +105,7 @@ public static class Level1
 		for (int m = 0; m < 4; m++)
 		{
 			// Two of each kind (one in EXPERT, which has many); MASTER draws on one of every kind. A first
-			// run's pick is a place among the free ones, so it covers at most half the pool.
+			// run draws each of the pool once.
 			var pool = new List<GameObject>();
 			foreach (Collectable.TYPE type in fruit[m])
 			{
@@ -113,7 +113,7 @@ public static class Level1
 				pool.Add(master[master.Count - 1]);
 				if (m < 3) pool.Add(Fruit(type, (Collectable.MODE)(m + 1)));
 			}
-			byMode[m] = Container("collectables" + modes[m], root, ObjectContainer.TYPE.COLLECTABLES, Math.Min(fruit[m].Length, pool.Count / 2), pool.ToArray());
+			byMode[m] = Container("collectables" + modes[m], root, ObjectContainer.TYPE.COLLECTABLES, pool.Count, pool.ToArray());
 		}
 		byMode[4] = Container("collectablesMASTER", root, ObjectContainer.TYPE.COLLECTABLES, master.Count, master.ToArray());
 

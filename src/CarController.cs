@@ -343,7 +343,7 @@ public class CarController : MonoBehaviour
 					else
 						b_waitForHitWall = false;
 					
-					v3_localPosition = new Vector3( lf_position, car.transform.position.y, 0 );	
+					v3_localPosition = new Vector3( lf_position, car.transform.localPosition.y, 0 );	
 				}
 				else
 				{
@@ -352,9 +352,9 @@ public class CarController : MonoBehaviour
 					b_waitForHitWall = true;
 					
 					if ( car.transform.localPosition.x < 0 )
-						v3_localPosition = new Vector3( -WALL_LIMIT, car.transform.position.y, 0 );						
+						v3_localPosition = new Vector3( -WALL_LIMIT, car.transform.localPosition.y, 0 );						
 					else
-						v3_localPosition = new Vector3(WALL_LIMIT, car.transform.position.y, 0 );						
+						v3_localPosition = new Vector3(WALL_LIMIT, car.transform.localPosition.y, 0 );						
 				}
 				car.transform.localPosition = v3_localPosition ;
 				
@@ -362,16 +362,16 @@ public class CarController : MonoBehaviour
 				if ( b_waitForHitWall )
 				{
 					// rotate to 0 rotation
-					float itemRot_y = car.transform.localEulerAngles.y;
+					float itemRot_y = Mathf.DeltaAngle( 0, car.transform.localEulerAngles.y );
 					if ( itemRot_y > WALL_HIT_SPEED )
 					{
 						itemRot_y -= WALL_HIT_SPEED;
-						itemRot_y = Mathf.Min(itemRot_y, 0);
+						itemRot_y = Mathf.Max(itemRot_y, 0);
 					}
-					else if ( itemRot_y < WALL_HIT_SPEED )
+					else if ( itemRot_y < -WALL_HIT_SPEED )
 					{
 						itemRot_y += WALL_HIT_SPEED;
-						itemRot_y = Mathf.Max(itemRot_y, 0);
+						itemRot_y = Mathf.Min(itemRot_y, 0);
 					}
 					else
 					{
@@ -384,16 +384,16 @@ public class CarController : MonoBehaviour
 				
 					foreach ( GameObject wheel in frontWheels )
 					{
-						float rot_y = wheel.transform.localEulerAngles.y;
+						float rot_y = Mathf.DeltaAngle( 0, wheel.transform.localEulerAngles.y );
 						if ( rot_y > WALL_HIT_SPEED )
 						{
 							rot_y -= WALL_HIT_SPEED;
-							rot_y = Mathf.Min(rot_y, 0);
+							rot_y = Mathf.Max(rot_y, 0);
 						}
-						else if ( rot_y < WALL_HIT_SPEED )
+						else if ( rot_y < -WALL_HIT_SPEED )
 						{
 							rot_y += WALL_HIT_SPEED;
-							rot_y = Mathf.Max(rot_y, 0);
+							rot_y = Mathf.Min(rot_y, 0);
 						}
 						else
 						{
@@ -409,16 +409,16 @@ public class CarController : MonoBehaviour
 					{
 						foreach ( GameObject wheel in rearWheels )
 						{
-							float rot_y = wheel.transform.localEulerAngles.y;
+							float rot_y = Mathf.DeltaAngle( 0, wheel.transform.localEulerAngles.y );
 							if ( rot_y > WALL_HIT_SPEED )
 							{
 								rot_y -= WALL_HIT_SPEED;
-								rot_y = Mathf.Min(rot_y, 0);
+								rot_y = Mathf.Max(rot_y, 0);
 							}
-							else if ( rot_y < WALL_HIT_SPEED )
+							else if ( rot_y < -WALL_HIT_SPEED )
 							{
 								rot_y += WALL_HIT_SPEED;
-								rot_y = Mathf.Max(rot_y, 0);
+								rot_y = Mathf.Min(rot_y, 0);
 							}
 							else
 							{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using UnityEngine;
@@ -59,12 +60,11 @@ public class LoadTextureAtlas
             {
                 // A child missing any of these attributes throws here and the whole load fails.
                 string _name = root.ChildNodes[i].Attributes["name"].Value.ToString();
-                // float.Parse follows the current culture, so a decimal point in the XML may be
-                // misread where a comma is the separator.
-                float _x = float.Parse(root.ChildNodes[i].Attributes["x"].Value);
-                float _y = float.Parse(root.ChildNodes[i].Attributes["y"].Value);
-                float _width = float.Parse(root.ChildNodes[i].Attributes["width"].Value);
-                float _height = float.Parse(root.ChildNodes[i].Attributes["height"].Value);
+                // The XML writes a decimal point whatever the device's locale.
+                float _x = float.Parse(root.ChildNodes[i].Attributes["x"].Value, CultureInfo.InvariantCulture);
+                float _y = float.Parse(root.ChildNodes[i].Attributes["y"].Value, CultureInfo.InvariantCulture);
+                float _width = float.Parse(root.ChildNodes[i].Attributes["width"].Value, CultureInfo.InvariantCulture);
+                float _height = float.Parse(root.ChildNodes[i].Attributes["height"].Value, CultureInfo.InvariantCulture);
 
                 SubTexture subTexture = new SubTexture(_name, _x, _y, _width, _height, f_textureSizeHD, isHD);
 

@@ -73,15 +73,13 @@ public class MusicManager : MonoBehaviour
 		} 
 		else 
 		{
-			if(a_audio.clip != mainMusic)
-			{
-				a_audio.Stop ();
-				a_audio.loop = true;
-				a_audio.volume = Mathf.Clamp01(mainVolume);
-				a_audio.clip = mainMusic;
-                if (!AudioButton.IS_MUSIC_OFF)
-                    a_audio.Play();
-			}
+			// Not playing: the menu clip starts, even when it is already the one assigned.
+			a_audio.Stop ();
+			a_audio.loop = true;
+			a_audio.volume = Mathf.Clamp01(mainVolume);
+			a_audio.clip = mainMusic;
+            if (!AudioButton.IS_MUSIC_OFF)
+                a_audio.Play();
 
 		}
 	}

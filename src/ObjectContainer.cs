@@ -207,13 +207,13 @@ public class ObjectContainer : MonoBehaviour
 			}
 			
 			// for other mode only
-			if ( Constants.s_currentMode != "MASTER" && firstRunIndexs != null && firstRunIndexs.Count > 0 )
+			// A first-run value is a prefab's index: only those still among the candidates are drawn.
+			List<int> firstRun = firstRunIndexs != null ? firstRunIndexs.FindAll( indexs.Contains ) : null;
+			if ( Constants.s_currentMode != "MASTER" && firstRun != null && firstRun.Count > 0 )
 			{
-				// A first-run value is used as a position in indexs, so it must be below the
-				// number of candidates.
-				int index         = Random.Range( 0, firstRunIndexs.Count );
-				int_randomIndex   = firstRunIndexs[index];
-				firstRunIndexs.RemoveAt( index );
+				int index         = Random.Range( 0, firstRun.Count );
+				int_randomIndex   = indexs.IndexOf( firstRun[index] );
+				firstRunIndexs.Remove( firstRun[index] );
 			}
 			else
 				int_randomIndex = Random.Range( 0, indexs.Count );
@@ -307,11 +307,12 @@ public class ObjectContainer : MonoBehaviour
 			}
 			
 			// for other mode only
-			if ( Constants.s_currentMode != "MASTER" && firstRunIndexs != null && firstRunIndexs.Count > 0 )
+			List<int> firstRun = firstRunIndexs != null ? firstRunIndexs.FindAll( indexs.Contains ) : null;
+			if ( Constants.s_currentMode != "MASTER" && firstRun != null && firstRun.Count > 0 )
 			{
-				int index         = Random.Range( 0, firstRunIndexs.Count );
-				int_randomIndex   = firstRunIndexs[ index ];
-				firstRunIndexs.RemoveAt( index );
+				int index         = Random.Range( 0, firstRun.Count );
+				int_randomIndex   = indexs.IndexOf( firstRun[ index ] );
+				firstRunIndexs.Remove( firstRun[ index ] );
 			}
 			else
 				int_randomIndex = Random.Range( 0, indexs.Count );

@@ -566,6 +566,7 @@ public class ObjectManager : MonoBehaviour
                     {
                         int randomIndex = Random.Range(0, storeArray.Count);
                         freeArrayIndex[i] = storeArray[randomIndex];
+                        storeArray.RemoveAt(randomIndex);
                     }
                     storeArray = null;
                     
@@ -866,11 +867,12 @@ public class ObjectManager : MonoBehaviour
 
     /// <summary>
     /// Call this after car.speed changes, so the spawn interval follows the new speed (see the
-    /// example above). Stop runs first so that two timers never run at once.
+    /// example above). The timer is cancelled first so that two timers never run at once; the
+    /// slots of live objects stay taken.
     /// </summary>
     public void SetAppearRate()
     {
-        Stop();
+        CancelInvoke();
         f_appearRate = 1.0f / car.speed * MULTIPLY_SPEED;
         InvokeRepeating("CreateObjects", WAIT_TIME, f_appearRate);
     }

@@ -252,9 +252,14 @@ public class Objects : MonoBehaviour
             spark.emit = false;
         }
 
-        // The root rigidbody is not removed here, so only the transform is restored.
+        // The root rigidbody is not removed here, so the hit's velocity and spin go with the transform.
         transform.position = v3_startPos;
         transform.rotation = q_rotation;
+        if (rigidbody != null)
+        {
+            rigidbody.velocity = Vector3.zero;
+            rigidbody.angularVelocity = Vector3.zero;
+        }
 
         b_startFade = false;
         f_alpha = 1;

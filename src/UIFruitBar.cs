@@ -204,8 +204,10 @@ public class UIFruitBar : MonoBehaviour
 				// Swap two variables.
 				else
 				{
-					// After the first slice the pool size stays the same, so this loop never runs
-					// the pool dry.
+					// After the first slice the pool size stays the same; a pool of one type has
+					// only the held type to draw again.
+					if(types.Count == 0)
+						types.Add(fruitType);
 					int index = Random.Range(0, types.Count);
 					GetTextureFromType(i, (Collectable.TYPE)types[index] );
 					

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System.IO;
 using System;
 
@@ -53,9 +54,8 @@ public static class XmlParser {
 				// get mode
 				string mode = root.ChildNodes[x].Attributes[MODE].Value.ToString();
 				int unlock = int.Parse(root.ChildNodes[x].Attributes[UNLOCK].Value);
-				// float.Parse uses the current culture, so the decimal separator follows the
-				// device locale.
-				float startSpeed = float.Parse(root.ChildNodes[x].Attributes[START_SPEED].Value);
+				// The XML writes a decimal point whatever the device's locale.
+				float startSpeed = float.Parse(root.ChildNodes[x].Attributes[START_SPEED].Value, CultureInfo.InvariantCulture);
 				int maxFruits = int.Parse(root.ChildNodes[x].Attributes[MAX_FRUITS].Value);
 				
 				// Each child element of a mode adds one score, in document order.

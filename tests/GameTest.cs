@@ -68,6 +68,20 @@ public abstract class GameTest : IDisposable
 		Run("wait 3", "tap Btn_play", "tap Btn_" + mode, "wait 3.5", "tap Btn_continue", "tap Btn_startRace", "wait 5");
 	}
 
+	// Frames until the level is loaded: its objects are awake, none has started.
+	protected static void StepUntilLevel(int level)
+	{
+		for (int i = 0; i < 100 && Host.LoadedLevel != level; i++) Host.Step();
+		Assert.Equal(level, Host.LoadedLevel);
+	}
+
+	// From the menu, taps a mode and lets level 1 load.
+	protected static void ToLevel1(string button = "Btn_beginner")
+	{
+		Run("wait 3", "tap Btn_play", "tap " + button);
+		StepUntilLevel(1);
+	}
+
 	protected static bool Shown(string name) { GameObject g = Live(name); return g != null && g.renderer.enabled; }
 
 	protected static GameObject Live(string name) { return Host.SceneObjects().FirstOrDefault(g => g.name == name && Host.IsLive(g)); }

@@ -22,12 +22,13 @@ public class RaceTests : GameTest
 	}
 
 	// A pooled object of that name, not on the road yet, moved into the car's path.
-	void Put(string name, float ahead = 5f)
+	Objects Put(string name, float ahead = 5f)
 	{
 		Objects o = Host.SceneObjects().Where(g => g.name == name).Select(g => g.GetComponentInChildren<Objects>()).First(x => !x.isInScreen);
 		Vector3 at = ui.car.carContainer.transform.position + ui.car.transform.forward * ahead;
 		(o is MovingObstacle ? o.transform.parent : o.transform).position = new Vector3(at.x, 0.13f, at.z);
 		Run("wait 0.3");
+		return o;
 	}
 
 	// The obstacles on the road and where they stand.
@@ -58,6 +59,7 @@ public class RaceTests : GameTest
 	public void TheCarGoesRoundTheLoopHeldAtEitherWallAndDistanceAddsTheLap()
 	{
 		Race();
+		foreach (string name in new[] { "Car", "WaypointsContainer", "Track", "FinishLine" }) GameObject.Find(name).transform.position += Vector3.up * 2;	// the road up a hill
 		Assert.Equal(1, Tick());
 		Run("tilt 0.6", "wait 1.5");
 		Assert.Equal(-CarController.WALL_LIMIT, X());
@@ -66,6 +68,7 @@ public class RaceTests : GameTest
 		Run("tilt 0", "wait 15");
 		Assert.Equal("2", Live("LapCount").GetComponent<UIButton>().Text);
 		Assert.InRange(ui.car.transform.position.magnitude, 148f, 152f);		// still on the circle of waypoints
+		Assert.Equal(0.3f, ui.car.carContainer.transform.localPosition.y, 3);	// on the road, not climbing off it
 		Assert.Equal(2, Tick());
 	}
 
@@ -118,6 +121,31 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void AFirstRunDrawsTheFreeFruitWhateverElseIsOnScreen()
+	{
+		Launch();
+		ToLevel1();
+		ObjectManager manager = Object.FindObjectOfType(typeof(ObjectManager)) as ObjectManager;
+		ObjectContainer beginner = manager.collectablesBEGINNER, novice = manager.collectablesNOVICE;
+		Transform car = GameObject.Find("Car").transform;
+		foreach (ObjectContainer pool in new[] { beginner, novice })
+			for (int i = 0; i < pool.prefabs.Length - 1; i++) pool.prefabs[i].transform.position = car.position + car.forward * (40 + i * 2);
+		Run("wait 0.1");
+		for (int i = 0; i < beginner.loopObject; i++) Assert.Same(beginner.prefabs[^1], beginner.GetRandomPrefab());
+		for (int i = 0; i < novice.loopObject; i++) Assert.Same(novice.prefabs[^1], novice.GetRandomPrefab(new[] { "FRUIT" }));
+	}
+
+	[Fact]
+	public void AModeOfOneFruitKindShowsItOnEverySlice()
+	{
+		Launch();
+		ToLevel1();
+		Constants.a_inFruitsType = new[] { (int)Collectable.TYPE.Lemon };
+		Run("wait 1.6", "tap Btn_continue");
+		Assert.Single(Host.SceneObjects().Where(g => g.name.StartsWith("Slice")).Select(g => g.GetComponent<MeshFilter>().mesh.uv[0]).Distinct());
+	}
+
+	[Fact]
 	public void InMasterOnlyTheLapsFruitRefuelsOthersJustScore()
 	{
 		Race("master");
@@ -138,8 +166,10 @@ public class RaceTests : GameTest
 	public void ObstaclesMoveTheDamageBarAndAFullBarCrashesTheRaceOut()
 	{
 		Race();
-		Put("OBS_CRATE_A");
+		Objects crate = Put("OBS_CRATE_A");
+		Assert.NotEqual(Vector3.zero, crate.rigidbody.velocity);	// knocked away
 		Assert.Equal(20, Damage());
+		Assert.Equal(Vector3.zero, crate.rigidbody.velocity);		// back in the pool at rest
 		Put("OBS_BARREL_LARGE");
 		Assert.Equal(60, Damage());
 		Put("OBS_BARREL_LARGE");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -10,21 +11,8 @@ public class StartTests : GameTest
 	static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 	static string Text(string name) { return Live(name).GetComponent<SpriteText>().Text; }
 
-	static void StepUntilLevel(int level)
-	{
-		for (int i = 0; i < 100 && Host.LoadedLevel != level; i++) Host.Step();
-		Assert.Equal(level, Host.LoadedLevel);
-	}
-
 	// Which mode buttons, BEGINNER to MASTER, can be tapped.
 	static bool[] Enabled() { return new[] { "beginner", "novice", "advanced", "expert", "master" }.Select(m => Live("Btn_" + m).GetComponent<UIButton>().controlIsEnabled).ToArray(); }
-
-	// From the menu, taps a mode and lets level 1 load.
-	static void ToLevel1(string button)
-	{
-		Run("wait 3", "tap Btn_play", "tap " + button);
-		StepUntilLevel(1);
-	}
 
 	[Fact]
 	public void BootLoadsTheDataPlaysTheIntroAndShowsTheMainMenu()
@@ -42,8 +30,8 @@ public class StartTests : GameTest
 		Assert.Equal("MAIN", Panel());
 	}
 
-	[Fact]
-	public void AMissingConfigShowsItsErrorAndStopsTheBoot()
+	// Launches the game on a copy of the data that the change has edited.
+	void LaunchOnData(Action<string> change)
 	{
 		string was = Host.ResourcesPath, copy = Path.Combine(Path.GetTempPath(), "res-" + Guid.NewGuid());
 		try
@@ -55,19 +43,45 @@ public class StartTests : GameTest
 				File.Copy(file, to);
 			}
 			Host.ResourcesPath = copy;
-			File.Delete(Path.Combine(copy, "config.xml"));
-			string said = Said(() => { Launch(); Run("wait 3"); });
-			Assert.DoesNotContain("[movie]", said);
-			Assert.True(Shown("ErrorText"));
-			Assert.Contains("Exception", Text("ErrorText"));
-			Assert.Equal("LOADING", Panel());
-			Assert.Null(Constants.loadTip);
+			change(copy);
+			Launch();
 		}
 		finally
 		{
 			Host.ResourcesPath = was;
 			Directory.Delete(copy, true);
 		}
+	}
+
+	[Fact]
+	public void AMissingConfigShowsItsErrorAndStopsTheBoot()
+	{
+		string said = Said(() => { LaunchOnData(copy => File.Delete(Path.Combine(copy, "config.xml"))); Run("wait 3"); });
+		Assert.DoesNotContain("[movie]", said);
+		Assert.True(Shown("ErrorText"));
+		Assert.Contains("Exception", Text("ErrorText"));
+		Assert.Equal("LOADING", Panel());
+		Assert.Null(Constants.loadTip);
+	}
+
+	[Fact]
+	public void APhoneThatWritesADecimalCommaReadsTheDataAsWritten()
+	{
+		CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			LaunchOnData(copy =>
+			{
+				foreach (string file in new[] { "config.xml", "XML/calteno_fruitslicesXML-hd.xml" })
+					File.WriteAllText(Path.Combine(copy, file), File.ReadAllText(Path.Combine(copy, file)).Replace("START_SPEED=\"3\"", "START_SPEED=\"3.5\"").Replace("x=\"0\" y=\"0\"", "x=\"0.5\" y=\"0\""));
+			});
+		}
+		finally { CultureInfo.CurrentCulture = was; }
+		Assert.Equal(3.5f, XmlParser.GetObjectsByMode("BEGINNER").startSpeed);
+		Assert.Equal(0.5f / 512f, Constants.loadSubText.Subtextures[0].x);
 	}
 
 	[Fact]

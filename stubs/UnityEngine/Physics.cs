@@ -19,7 +19,7 @@ namespace UnityEngine
 	{
 		public bool isKinematic, useGravity = true;
 		public float mass = 1f;
-		public Vector3 velocity;
+		public Vector3 velocity, angularVelocity;
 		public RigidbodyConstraints constraints;
 
 		public void AddForce(Vector3 force, ForceMode mode)
