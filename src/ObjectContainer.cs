@@ -208,8 +208,8 @@ public class ObjectContainer : MonoBehaviour
 			
 			// for other mode only
 			// A first-run value is a prefab's index: only those still among the candidates are drawn.
-			List<int> firstRun = firstRunIndexs != null ? firstRunIndexs.FindAll( indexs.Contains ) : null;
-			if ( Constants.s_currentMode != "MASTER" && firstRun != null && firstRun.Count > 0 )
+			List<int> firstRun = Constants.s_currentMode != "MASTER" && firstRunIndexs != null ? firstRunIndexs.FindAll( indexs.Contains ) : null;
+			if ( firstRun != null && firstRun.Count > 0 )
 			{
 				int index         = Random.Range( 0, firstRun.Count );
 				int_randomIndex   = indexs.IndexOf( firstRun[index] );
@@ -307,8 +307,8 @@ public class ObjectContainer : MonoBehaviour
 			}
 			
 			// for other mode only
-			List<int> firstRun = firstRunIndexs != null ? firstRunIndexs.FindAll( indexs.Contains ) : null;
-			if ( Constants.s_currentMode != "MASTER" && firstRun != null && firstRun.Count > 0 )
+			List<int> firstRun = Constants.s_currentMode != "MASTER" && firstRunIndexs != null ? firstRunIndexs.FindAll( indexs.Contains ) : null;
+			if ( firstRun != null && firstRun.Count > 0 )
 			{
 				int index         = Random.Range( 0, firstRun.Count );
 				int_randomIndex   = indexs.IndexOf( firstRun[ index ] );
