@@ -26,13 +26,13 @@ public class AdjustText : MonoBehaviour {
 	
 	void Start() {
 		if (b_isFirstStart) {
-            // Only screens classed below GEN_4G swap fonts; GEN values 2 and 3 keep the existing
+            // Only screens classed below GEN_4G swap fonts; GEN_4G and GEN_IPAD keep the existing
             // font.
             switch (DeviceInfo.GEN) {
-            case 3:
+            case DeviceInfo.GEN_IPAD:
                 Destroy(this);
                 break;
-            case 2:
+            case DeviceInfo.GEN_4G:
                 Destroy(this);
                 break;
                 default:

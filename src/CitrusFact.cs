@@ -46,9 +46,9 @@ public class CitrusFact : MonoBehaviour
 		factText.Text = Constants.fact.textInfo;
 		Constants.loadTip.FindTextureByType(Constants.fact.imageName);
 		
-		// Devices of generation 1 or 4 draw the sprite at twice the pixel size of the texture
+		// GEN_3G and GEN_UNKNOW devices draw the sprite at twice the pixel size of the texture
 		// region. All others draw it at 1:1.
-		if(DeviceInfo.GEN==1 || DeviceInfo.GEN==4)
+		if(DeviceInfo.GEN == DeviceInfo.GEN_3G || DeviceInfo.GEN == DeviceInfo.GEN_UNKNOW)
 		{
 			fruit.Setup(Constants.loadTip.rectPixel.width*2.0f, Constants.loadTip.rectPixel.height*2.0f);
 		}

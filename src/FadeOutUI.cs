@@ -19,12 +19,12 @@ public class FadeOutUI : MonoBehaviour {
 		sprite = GetComponent<AutoSprite>();
 		switch(DeviceInfo.GEN)
 		{
-			case 3: // ipad
+			case DeviceInfo.GEN_IPAD: // ipad
 				sprite.width = Screen.width;
 				sprite.height = Screen.height;
 				sprite.renderer.material.mainTexture = Resources.Load("Game_UI-hd/default_ipad", typeof(Texture2D)) as Texture2D;
 				break;
-			case 2: // iphone retina
+			case DeviceInfo.GEN_4G: // iphone retina
 				sprite.width = Screen.width;
 				sprite.height = Screen.height;
 				sprite.renderer.material.mainTexture = Resources.Load("Game_UI-hd/default_iphone-hd", typeof(Texture2D)) as Texture2D;

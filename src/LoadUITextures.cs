@@ -38,7 +38,7 @@ public class LoadUITextures : MonoBehaviour {
 	{
 		switch(DeviceInfo.GEN)
 		{
-			case 3: // ipad
+			case DeviceInfo.GEN_IPAD: // ipad
 				foreach(LoadMaterial o in objects)
 				{
 					o.LoadTexture(PATH_HD, HD);
@@ -46,7 +46,7 @@ public class LoadUITextures : MonoBehaviour {
 				break;
 			// iPad and retina share the HD folder and suffix. All other generations use the SD
 			// path with no suffix.
-			case 2:	// iphone retina
+			case DeviceInfo.GEN_4G:	// iphone retina
 				foreach(LoadMaterial o in objects)
 				{
 					o.LoadTexture(PATH_HD, HD);
