@@ -16,8 +16,7 @@ public class AudioButton : MonoBehaviour
 		// Compared in lower case because bool.ToString writes "True"/"False".
 		if(PlayerPrefs.HasKey("CALTENO_SPEEDWAY_ANAUDIO_OFF"))
 		{
-			bool b = PlayerPrefs.GetString("CALTENO_SPEEDWAY_ANAUDIO_OFF").ToLower() == "true" ? true : false;
-			IS_SOUND_OFF = IS_MUSIC_OFF = b;
+			IS_SOUND_OFF = IS_MUSIC_OFF = PlayerPrefs.GetString("CALTENO_SPEEDWAY_ANAUDIO_OFF").ToLower() == "true";
 		}
 		else
 		{

@@ -24,11 +24,11 @@ public static class FacebookSaveData {
 	}
 	
 	public static bool unlockScore {
-		get { return (in_unlockScore == 1) ? true : false; }
+		get { return in_unlockScore == 1; }
 	}
 	
 	public static bool unlockMode {
-		get { return (in_unlockMode == 1) ? true : false; }
+		get { return in_unlockMode == 1; }
 	}
 	
 	public static string currentMode {
@@ -38,7 +38,7 @@ public static class FacebookSaveData {
 	public static void LoadData() {
 		// A missing key and a stored 0 both count as nothing saved.
 		if (PlayerPrefs.HasKey("CALTENO_SPEEDWAY_ANFACEBOOK_SAVE")) {
-			b_isFacebookSave = (PlayerPrefs.GetInt("CALTENO_SPEEDWAY_ANFACEBOOK_SAVE", 0) == 1) ? true : false;
+			b_isFacebookSave = PlayerPrefs.GetInt("CALTENO_SPEEDWAY_ANFACEBOOK_SAVE", 0) == 1;
 		}
 		else {
 			b_isFacebookSave = false;
@@ -79,8 +79,6 @@ public static class FacebookSaveData {
 	/// Only writes PlayerPrefs; the in-memory values stay as they were until LoadData runs again.
 	/// </summary>
 	public static void SaveData(int lastLap, int lastScore, string currentMode, bool unlockScore, bool unlockMode) {
-		int iLapLocal = lastLap;
-		int iScoreLocal = lastScore;
 		int iUnlockScoreLocal = 0;
 		int iUnlockModeLocal = 0;
 		
@@ -90,15 +88,13 @@ public static class FacebookSaveData {
 		if (unlockMode)
 			iUnlockModeLocal = 1;
 		
-		string sModeLocal = currentMode;
-		
 		// Booleans are stored as 1 or 0, and the getters treat only 1 as true.
 		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_SAVE", 1);
-		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_LAP", iLapLocal);
-		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_SCORE", iScoreLocal);
+		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_LAP", lastLap);
+		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_SCORE", lastScore);
 		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_UNLOCKSCORE", iUnlockScoreLocal);
 		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFACEBOOK_UNLOCKMODE", iUnlockModeLocal);
-		PlayerPrefs.SetString("CALTENO_SPEEDWAY_ANFACEBOOK_MODE", sModeLocal);
+		PlayerPrefs.SetString("CALTENO_SPEEDWAY_ANFACEBOOK_MODE", currentMode);
 		// Flushed to disk at once so the result survives the app leaving for the login.
 		PlayerPrefs.Save();
 	}

@@ -77,7 +77,7 @@ public static class GameData
 		currentAchievement = "OPEN_FEINT";
 		
 		if(PlayerPrefs.HasKey("CALTENO_SPEEDWAY_ANFIRST_LAUNCH_OF")){
-			b_isFirstLaunchOF = (PlayerPrefs.GetInt("CALTENO_SPEEDWAY_ANFIRST_LAUNCH_OF")==1)?true:false;
+			b_isFirstLaunchOF = PlayerPrefs.GetInt("CALTENO_SPEEDWAY_ANFIRST_LAUNCH_OF")==1;
 		}
 		else{
 			b_isFirstLaunchOF = false;			
@@ -420,9 +420,7 @@ public static class GameData
 	/// </summary>
 	public static void SaveLaunchOF()
 	{
-		int val = (b_isFirstLaunchOF)?1:0;
-		
-		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFIRST_LAUNCH_OF", val);
+		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANFIRST_LAUNCH_OF", b_isFirstLaunchOF ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 	
@@ -445,7 +443,7 @@ public static class GameData
 	/// </summary>
 	public static void SaveGameData()
 	{
-		PlayerPrefs.SetString("CALTENO_SPEEDWAY_ANCURRENT_MODE",currentUnlockMode.ToString());
+		PlayerPrefs.SetString("CALTENO_SPEEDWAY_ANCURRENT_MODE",currentUnlockMode);
 		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANBEGINNERBEST_SCORE",bestScoreBeginner);
 		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANNOVICEBEST_SCORE",bestScoreNovice);
 		PlayerPrefs.SetInt("CALTENO_SPEEDWAY_ANADVANCEDBEST_SCORE",bestScoreAdvanced);

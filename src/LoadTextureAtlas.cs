@@ -59,16 +59,14 @@ public class LoadTextureAtlas
             for (int i = 0; i < n; i++)
             {
                 // A child missing any of these attributes throws here and the whole load fails.
-                string _name = root.ChildNodes[i].Attributes["name"].Value.ToString();
+                string _name = root.ChildNodes[i].Attributes["name"].Value;
                 // The XML writes a decimal point whatever the device's locale.
                 float _x = float.Parse(root.ChildNodes[i].Attributes["x"].Value, CultureInfo.InvariantCulture);
                 float _y = float.Parse(root.ChildNodes[i].Attributes["y"].Value, CultureInfo.InvariantCulture);
                 float _width = float.Parse(root.ChildNodes[i].Attributes["width"].Value, CultureInfo.InvariantCulture);
                 float _height = float.Parse(root.ChildNodes[i].Attributes["height"].Value, CultureInfo.InvariantCulture);
 
-                SubTexture subTexture = new SubTexture(_name, _x, _y, _width, _height, f_textureSizeHD, isHD);
-
-                subtextures[i] = subTexture;
+                subtextures[i] = new SubTexture(_name, _x, _y, _width, _height, f_textureSizeHD, isHD);
             }
 
             in_length = subtextures.Length;

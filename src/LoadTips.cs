@@ -383,7 +383,7 @@ public class LoadTips : LoadTextureAtlas
             {
                 FruitFacts _fruitFact = new FruitFacts();
 
-                _fruitFact.mode = root.ChildNodes[i].Attributes["MODE"].Value.ToString();
+                _fruitFact.mode = root.ChildNodes[i].Attributes["MODE"].Value;
                 _fruitFact.imageName = root.ChildNodes[i].ChildNodes[0].InnerText;
                 _fruitFact.textInfo = root.ChildNodes[i].ChildNodes[1].InnerText;
                 // The position in the file is the saved index, so reordering the XML changes which

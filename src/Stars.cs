@@ -17,8 +17,7 @@ public class Stars : MonoBehaviour
 	/// </summary>
 	public void CheckGameover(int score, string mode)
 	{
-		int leng = XmlParser.GetObjectsByMode(mode).scores.Length;
-		in_starLength = Mathf.Min(in_starLength, leng);
+		in_starLength = Mathf.Min(in_starLength, XmlParser.GetObjectsByMode(mode).scores.Length);
 		
 		for(int i=0; i < in_starLength; i++)
 		{
@@ -36,8 +35,7 @@ public class Stars : MonoBehaviour
 	
 	public void CheckStarScore(string mode)
 	{
-		int leng = XmlParser.GetObjectsByMode(mode).scores.Length;
-		in_starLength = Mathf.Min(in_starLength, leng);
+		in_starLength = Mathf.Min(in_starLength, XmlParser.GetObjectsByMode(mode).scores.Length);
 		
 		for(int i=0; i < in_starLength; i++)
 		{

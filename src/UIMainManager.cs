@@ -42,7 +42,7 @@ public class UIMainManager : MonoBehaviour
     {
         // Awake fails if no object named "Overlay" exists in the scene, since the result is used
         // without a null check.
-        overlay = GameObject.Find("Overlay").gameObject;
+        overlay = GameObject.Find("Overlay");
         audioButton = FindObjectOfType(typeof(AudioButton)) as AudioButton;
 
         loadScene = GetComponentInChildren<LoadingScene>();
@@ -67,7 +67,7 @@ public class UIMainManager : MonoBehaviour
     /// </summary>
     private void ActivateOverlay(bool isActive)
     {
-        overlay.gameObject.active = isActive;
+        overlay.active = isActive;
         foreach (Transform child in overlay.transform)
         {
             child.gameObject.active = isActive;
@@ -155,13 +155,13 @@ public class UIMainManager : MonoBehaviour
         if (Application.CanStreamedLevelBeLoaded(1))
             Application.LoadLevel(1);
         else
-            StartCoroutine(WaitForLoadGameOver(1));
+            StartCoroutine(CheckLevelLoaded(1));
     }
 
     /// <summary>
     /// Polls every frame with no timeout; it only ends once the level becomes loadable.
     /// </summary>
-    IEnumerator WaitForLoadGameOver(int level)
+    IEnumerator CheckLevelLoaded(int level)
     {
         while (!Application.CanStreamedLevelBeLoaded(level))
             yield return 0;

@@ -52,25 +52,23 @@ public static class XmlParser {
 			for (int x = 0; x < objectCount; x++)
 			{
 				// get mode
-				string mode = root.ChildNodes[x].Attributes[MODE].Value.ToString();
+				string mode = root.ChildNodes[x].Attributes[MODE].Value;
 				int unlock = int.Parse(root.ChildNodes[x].Attributes[UNLOCK].Value);
 				// The XML writes a decimal point whatever the device's locale.
 				float startSpeed = float.Parse(root.ChildNodes[x].Attributes[START_SPEED].Value, CultureInfo.InvariantCulture);
 				int maxFruits = int.Parse(root.ChildNodes[x].Attributes[MAX_FRUITS].Value);
 				
 				// Each child element of a mode adds one score, in document order.
-				int minor = root.ChildNodes[x].ChildNodes.Count;
+				int scoreCount = root.ChildNodes[x].ChildNodes.Count;
 				
-				int[] scores = new int[minor];
+				int[] scores = new int[scoreCount];
 				
-				for(int i = 0; i < minor; i++)
+				for(int i = 0; i < scoreCount; i++)
 				{
 					scores[i] = int.Parse(root.ChildNodes[x].ChildNodes[i].Attributes[SCORE].Value);
 				}
 				
-				ModeObject o = new ModeObject(mode, unlock, startSpeed, maxFruits, scores);
-
-				objects[x] = o;
+				objects[x] = new ModeObject(mode, unlock, startSpeed, maxFruits, scores);
 			}
 			return null;
 		}
