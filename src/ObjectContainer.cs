@@ -71,9 +71,9 @@ public class ObjectContainer : MonoBehaviour
 		if ( Constants.s_currentMode == "MASTER" && firstRunIndexsMASTER != null && firstRunIndexsMASTER.Count > 0 )
 		{
 			int in_random_idx   = Random.Range( 0, firstRunIndexsMASTER.Count );
-			int temp            = firstRunIndexsMASTER[ in_random_idx ];
+			int prefabIndex     = firstRunIndexsMASTER[ in_random_idx ];
 			firstRunIndexsMASTER.RemoveAt( in_random_idx );
-			Collectable obj     = prefabs[temp].GetComponent<Collectable>();
+			Collectable obj     = prefabs[prefabIndex].GetComponent<Collectable>();
 			type                = (int)obj.type;
 			mode                = obj.mode;
 		}
@@ -129,7 +129,7 @@ public class ObjectContainer : MonoBehaviour
 									}
 								}
 								else // nut
-								if ( (int)obj.mode != 0 )
+								if ( obj.mode != Collectable.MODE.NONE )
 								{
 									if ( obj.mode != mode )
 									{
@@ -261,7 +261,7 @@ public class ObjectContainer : MonoBehaviour
 								indexs.Add( i );
 						}
 						else // nut
-						if ( (int)obj.mode != 0 )
+						if ( obj.mode != Collectable.MODE.NONE )
 						{
 							if ( obj.mode != mode )
 								indexs.Add( i );

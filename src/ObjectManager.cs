@@ -228,7 +228,7 @@ public class ObjectManager : MonoBehaviour
             {
                 if (in_count < MAX_OBJECT)
                 {
-                    bool isLogoCollectable = Random.value < logoCollectableRatio ? true : false;
+                    bool isLogoCollectable = Random.value < logoCollectableRatio;
                     // The logo and wrench caps of 2 are counted in Constants, so they hold across
                     // the whole run and are not reset by this class.
                     if(isLogoCollectable == true && Constants.in_logoCount < 2)
@@ -237,17 +237,17 @@ public class ObjectManager : MonoBehaviour
                     }
                     else
                     {
-                        bool isWrenchCollectable = Random.value < wrenchCollectableRatio ? true : false;
+                        bool isWrenchCollectable = Random.value < wrenchCollectableRatio;
                         if(isWrenchCollectable == true && Constants.in_wrenchCount < 2)
                         {
                             GetCollectible(wrenchCollectable);
                         }
                         else
                         {
-                            bool isCollectable = Random.value < collectableRatio ? true : false;
+                            bool isCollectable = Random.value < collectableRatio;
                             if(isCollectable == true)
                             {
-                                bool isMovingCollectable = Random.value < movingCollectablesRatio ? true : false;
+                                bool isMovingCollectable = Random.value < movingCollectablesRatio;
                                 
                                 if(isMovingCollectable)
                                 {
@@ -306,13 +306,13 @@ public class ObjectManager : MonoBehaviour
                         }
                         
 
-                        bool isMovingObstacle = (Random.value <= movingObstaclesRatio) ? true : false;
+                        bool isMovingObstacle = Random.value <= movingObstaclesRatio;
                         if (isMovingObstacle)
                         {
                             GetMovingObstables();
                         }
 
-                        bool isOilObstacle = Random.value < bombRatio ? true : false;                        
+                        bool isOilObstacle = Random.value < bombRatio;                        
                         if (isOilObstacle)
                         {
                             GetObstables(oilObstacles);
@@ -322,7 +322,7 @@ public class ObjectManager : MonoBehaviour
                         // one above.
                         if(Constants.s_currentMode == "MASTER")
                         {
-                            bool isCollectableExtra = Random.value < movingCollectablesRatio ? true : false;
+                            bool isCollectableExtra = Random.value < movingCollectablesRatio;
                             if(isCollectableExtra)
                             {
                                 GetMovingCollectible(collectablesMASTER);
@@ -334,7 +334,7 @@ public class ObjectManager : MonoBehaviour
                         }
                         else if(Constants.s_currentMode == "EXPERT")
                         {                            
-                            bool isCollectableExtra = Random.value < movingCollectablesRatio ? true : false;
+                            bool isCollectableExtra = Random.value < movingCollectablesRatio;
                             if (isCollectableExtra)
                             {
                                 GetMovingCollectible(collectablesEXPERT);
@@ -345,13 +345,13 @@ public class ObjectManager : MonoBehaviour
                             }
                         }                        
 
-                        bool isCreateObstacles = Random.value < staticObstaclesRatio ? true : false;
+                        bool isCreateObstacles = Random.value < staticObstaclesRatio;
                         if (isCreateObstacles)
                         {
                             // The chance grows by 0.1 per lap from lap 3. Lap 3 gives 0.1 and lap
                             // 7 gives 0.5. Lap 2 or lower gives 0 or less, so large obstacles
                             // never appear before lap 3, and from lap 12 on they always appear.
-                            bool isLargeObstacle = Random.value < (Constants.in_currentLap-2) * 0.1 ? true : false;
+                            bool isLargeObstacle = Random.value < (Constants.in_currentLap-2) * 0.1;
 
                             // ADVANCED and harder modes always place two static obstacles per
                             // tick. The second one is a large obstacle when the lap roll succeeds.
@@ -591,9 +591,9 @@ public class ObjectManager : MonoBehaviour
                             leftObstacle = staticObstacles.GetRandomPrefab();
                         }
 
-                        // This is the same 5.5 spacing as DISTANCE. The two obstacles sit
-                        // symmetrically on opposite sides of the logo along projectLine.
-                        Vector3 leftSidePosition = clampedPosition + projectLine * 5.5f;
+                        // The two obstacles sit symmetrically on opposite sides of the logo along
+                        // projectLine.
+                        Vector3 leftSidePosition = clampedPosition + projectLine * DISTANCE;
 
                         leftObstacle.transform.position = leftSidePosition;
                         leftObstacle.transform.rotation = rotation;
@@ -610,7 +610,7 @@ public class ObjectManager : MonoBehaviour
                             rightObstacle = staticObstacles.GetRandomPrefab();
                         }
 
-                        Vector3 rightSidePosition = clampedPosition - projectLine * 5.5f;                       
+                        Vector3 rightSidePosition = clampedPosition - projectLine * DISTANCE;                       
 
                         rightObstacle.transform.position = rightSidePosition;
                         rightObstacle.transform.rotation = rotation;
@@ -669,8 +669,7 @@ public class ObjectManager : MonoBehaviour
 
                 MovingObstacle busObject = overturnedBus.GetComponentInChildren<MovingObstacle>();
                 
-                Vector3 direction = new Vector3(-projectLine.x, -projectLine.y, -projectLine.z);
-                busObject.StartMoving(direction.normalized);
+                busObject.StartMoving((-projectLine).normalized);
 
                 if(busObject.explosion != null && busObject.spark != null)
                 {
@@ -704,8 +703,7 @@ public class ObjectManager : MonoBehaviour
             Vector3 projectLine = Vector3.Cross(hit.normal, carDirection);
             Quaternion rotation = Quaternion.LookRotation(projectLine);
 
-            Vector3 StartLeftDirection = -projectLine;
-            Vector3 StartRightDirection = StartLeftDirection * ((CarController.FRUITS_APPEAR_LIMIT - 1.0f) * 2.0f) + clampedPosition;
+            Vector3 farEdgePosition = -projectLine * ((CarController.FRUITS_APPEAR_LIMIT - 1.0f) * 2.0f) + clampedPosition;
                         
             GameObject collectableObject = container.GetRandomPrefab();
             int randIndex = Random.Range(0, MAX_OBJECT);
@@ -719,16 +717,16 @@ public class ObjectManager : MonoBehaviour
                 collectableObject.transform.rotation = rotation;
 
                 // Rounding a value in [0,1] gives 0 or 1 with roughly even odds.
-                bool startFromLeft = Mathf.RoundToInt(Random.value) == 1 ? true : false;
+                bool startFromLeft = Mathf.RoundToInt(Random.value) == 1;
                 if(startFromLeft)
                 {
                     collectableObject.transform.position = clampedPosition;
-                    fruits.SetMoving(clampedPosition, StartRightDirection);
+                    fruits.SetMoving(clampedPosition, farEdgePosition);
                 }
                 else
                 {
-                    collectableObject.transform.position = StartRightDirection;
-                    fruits.SetMoving(StartRightDirection, clampedPosition);
+                    collectableObject.transform.position = farEdgePosition;
+                    fruits.SetMoving(farEdgePosition, clampedPosition);
                 }
                 
                 if (fruits != null)

@@ -267,9 +267,9 @@ public class UIInGameManager : MonoBehaviour {
 	/// </summary>
 	public void ClickStartRace()
 	{
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on during the race. Other handlers
-		// test for -1 to see whether the race left the screen held awake.
-		Screen.sleepTimeout = -1;
+		// NeverSleep keeps the screen on during the race. Other handlers test for it to see whether
+		// the race left the screen held awake.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		AudioManager.Sound.Click();
 		AudioManager.Music.Stop();
@@ -448,7 +448,7 @@ public class UIInGameManager : MonoBehaviour {
 	{
 		// Restore sleep and cancel the pending MakeScreenSleep. Otherwise it could fire after
 		// ClickStartRace sets -1 again and let the screen sleep mid-race.
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -472,7 +472,7 @@ public class UIInGameManager : MonoBehaviour {
 
 	public void ClickNextRace()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -521,7 +521,7 @@ public class UIInGameManager : MonoBehaviour {
 	
 	public void ClickResume()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -548,7 +548,7 @@ public class UIInGameManager : MonoBehaviour {
 		// Cleared after the game panel and objects have restarted.
 		Constants.IS_GAME_PAUSE = false;
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 
@@ -584,7 +584,7 @@ public class UIInGameManager : MonoBehaviour {
 
 	public void ClickHome()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -601,7 +601,7 @@ public class UIInGameManager : MonoBehaviour {
 
 	public void ClickHelp()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -624,7 +624,7 @@ public class UIInGameManager : MonoBehaviour {
 
 	public void ClickMode()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -648,7 +648,7 @@ public class UIInGameManager : MonoBehaviour {
 	
 	public void ClickFacebook()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -694,7 +694,7 @@ public class UIInGameManager : MonoBehaviour {
 
 	public void ClickTwitter()
 	{
-		if(Screen.sleepTimeout == -1)
+		if(Screen.sleepTimeout == SleepTimeout.NeverSleep)
 		{
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			CancelInvoke("MakeScreenSleep");
@@ -739,26 +739,26 @@ public class UIInGameManager : MonoBehaviour {
 	{	
 		// Placeholders are plain text swaps. For example, a score formatted by
 		// Conversion.AddCommas replaces [SCORE], and the mode in upper case replaces [MODE].
-		string temp = s_description.Replace(TXT_SCORE, Conversion.AddCommas( Constants.in_currentScore) );
-		temp = temp.Replace(TXT_MODE, Constants.s_currentMode.ToUpper() );
+		string description = s_description.Replace(TXT_SCORE, Conversion.AddCommas( Constants.in_currentScore) );
+		description = description.Replace(TXT_MODE, Constants.s_currentMode.ToUpper() );
 		
 		
-		Dictionary<string, string> g = new Dictionary<string, string>();
-		g.Add("link", s_link);							// Full link website
-		g.Add("picture", s_picture);						// Icon 
-		g.Add("name", s_name);							// Main title 
-		g.Add("caption", s_caption);						// Sub title
-		g.Add("description", temp);						// Description
+		Dictionary<string, string> dialog = new Dictionary<string, string>();
+		dialog.Add("link", s_link);							// Full link website
+		dialog.Add("picture", s_picture);						// Icon 
+		dialog.Add("name", s_name);							// Main title 
+		dialog.Add("caption", s_caption);						// Sub title
+		dialog.Add("description", description);				// Description
 		
-		return g;
+		return dialog;
 	}
 	
 	
 	private string TwitterDescription()
 	{
-		string temp = s_tDescription.Replace(TXT_SCORE, Conversion.AddCommas( Constants.in_currentScore) );
-		temp = temp.Replace(TXT_MODE, Constants.s_currentMode.ToUpper() );
-		return temp;
+		string tweet = s_tDescription.Replace(TXT_SCORE, Conversion.AddCommas( Constants.in_currentScore) );
+		tweet = tweet.Replace(TXT_MODE, Constants.s_currentMode.ToUpper() );
+		return tweet;
 	}
 
 
@@ -819,14 +819,12 @@ public class UIInGameManager : MonoBehaviour {
 				break;
 
 			case Alert.CALL_TYPE.FACEBOOK:
-				// The label is compared literally, so it must match the button text the alert
-				// shows.
-				if(positiveButton == "Log In") { FacebookLogIn("1"); }
+				if(positiveButton == Alert.LOG_IN) { FacebookLogIn("1"); }
 				else { FacebookLogIn("0"); }
 				break;
 
 			case Alert.CALL_TYPE.TWITTER:
-				if(positiveButton == "Send") { Twitter("1"); }
+				if(positiveButton == Alert.SEND) { Twitter("1"); }
 				else { Twitter("0"); }
 				break;
 		}
