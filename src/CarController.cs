@@ -60,7 +60,7 @@ public class CarController : MonoBehaviour
 	private float f_originalSpeed;
 	private float f_sensitive;
 	private string s_orientation;
-	private float f_slipSpeed, f_time;
+	private float f_slipSpeed, f_slipEndTime;
 	private float f_alpha;
 	private float f_startDoubleTime;
 	
@@ -146,10 +146,9 @@ public class CarController : MonoBehaviour
 			// boost
 			if ( !Constants.b_isSlipping )
 			{
-				int ln_touchCount = Input.touchCount;
 				// Only a single touch changes boost; with none or several, the last state stays.
 				// Release is seen as the Ended or Canceled phase while the count is still 1.
-				if ( ln_touchCount == 1 )
+				if ( Input.touchCount == 1 )
 				{
 					Touch touch = Input.GetTouch(0);
 					if ( touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved )
@@ -197,8 +196,7 @@ public class CarController : MonoBehaviour
 				// Alpha runs between 0 and 0.85 and back, a 1.7 s cycle, for as long as no damage
 				// lasts.
 				f_alpha = Mathf.PingPong( Time.time, 0.85f );
-				Color oColor = new Color( carBody.material.color.r, carBody.material.color.g, carBody.material.color.b, f_alpha );
-				carBody.material.color = oColor;
+				carBody.material.color = new Color( carBody.material.color.r, carBody.material.color.g, carBody.material.color.b, f_alpha );
 			}
 		}
 	}
@@ -285,7 +283,7 @@ public class CarController : MonoBehaviour
 				else
 				{
 					// steering sensitive
-					if ( DeviceInfo.GEN == 3 )
+					if ( DeviceInfo.GEN == DeviceInfo.GEN_IPAD )
 						f_sensitive = Input.acceleration.y * 2.0f * Mathf.Abs( Input.acceleration.y * 2.0f );
 					else
 						f_sensitive = Input.acceleration.y * 1.5f * Mathf.Abs( Input.acceleration.y * 1.5f );
@@ -362,25 +360,25 @@ public class CarController : MonoBehaviour
 				if ( b_waitForHitWall )
 				{
 					// rotate to 0 rotation
-					float itemRot_y = Mathf.DeltaAngle( 0, car.transform.localEulerAngles.y );
-					if ( itemRot_y > WALL_HIT_SPEED )
+					float carRot_y = Mathf.DeltaAngle( 0, car.transform.localEulerAngles.y );
+					if ( carRot_y > WALL_HIT_SPEED )
 					{
-						itemRot_y -= WALL_HIT_SPEED;
-						itemRot_y = Mathf.Max(itemRot_y, 0);
+						carRot_y -= WALL_HIT_SPEED;
+						carRot_y = Mathf.Max(carRot_y, 0);
 					}
-					else if ( itemRot_y < -WALL_HIT_SPEED )
+					else if ( carRot_y < -WALL_HIT_SPEED )
 					{
-						itemRot_y += WALL_HIT_SPEED;
-						itemRot_y = Mathf.Min(itemRot_y, 0);
+						carRot_y += WALL_HIT_SPEED;
+						carRot_y = Mathf.Min(carRot_y, 0);
 					}
 					else
 					{
-						itemRot_y = 0;
+						carRot_y = 0;
 						b_isHitWall		 = false;
 						b_waitForHitWall = false;
 					}
 				
-					car.transform.localEulerAngles = new Vector3(car.transform.localEulerAngles.x, itemRot_y, car.transform.localEulerAngles.z);
+					car.transform.localEulerAngles = new Vector3(car.transform.localEulerAngles.x, carRot_y, car.transform.localEulerAngles.z);
 				
 					foreach ( GameObject wheel in frontWheels )
 					{
@@ -450,18 +448,18 @@ public class CarController : MonoBehaviour
 			{
 				input.moveHorizontal = 0.0f ;
 				
-				// Slipping sets f_time to now + 3 s, so this counts down from 3. Above 1 s the car
-				// spins by 3.5 * remaining degrees per step; in the last second it eases back to
+				// Slipping sets f_slipEndTime to now + 3 s, so this counts down from 3. Above 1 s the
+				// car spins by 3.5 * remaining degrees per step; in the last second it eases back to
 				// face forward.
-				float timeFixed = f_time - Time.time;
+				float timeLeft = f_slipEndTime - Time.time;
 				
-				if ( timeFixed <= 1.0f )
+				if ( timeLeft <= 1.0f )
 				{
-					Quaternion v3_forwardQ = Quaternion.LookRotation( transform.forward, transform.up ) ;
-					car.transform.rotation = Quaternion.Slerp( car.transform.rotation, v3_forwardQ, ( Time.fixedDeltaTime * 3f ) );
+					Quaternion q_forward = Quaternion.LookRotation( transform.forward, transform.up ) ;
+					car.transform.rotation = Quaternion.Slerp( car.transform.rotation, q_forward, ( Time.fixedDeltaTime * 3f ) );
 				}
 				else
-					car.transform.Rotate(0.0f, f_slipSpeed * timeFixed, 0.0f, Space.Self);
+					car.transform.Rotate(0.0f, f_slipSpeed * timeLeft, 0.0f, Space.Self);
 				
 				// front wheel
 				foreach ( GameObject wheel in frontWheels )
@@ -593,7 +591,7 @@ public class CarController : MonoBehaviour
 		Constants.b_isDoublePoint = false;
 		f_slipSpeed      = 3.5f;
 		// Must match the 3 s wait in WaitForSlip so the spin-out ends with the slip.
-		f_time           = Time.time + 3.0f;
+		f_slipEndTime    = Time.time + 3.0f;
 		StartCoroutine( "WaitForSlip" );
 		
 	}

@@ -41,7 +41,7 @@ public class Collectable : Objects
     private bool b_isMoveObj, b_startMoving;
     private Vector3 v3_start = Vector3.zero, v3_end = Vector3.zero;
     private float f_distance;
-    private float f_smoothTime = 0.25f;
+    private float f_moveStep = 0.25f;
     private bool b_isMoveToEnd;
 
     private void Awake()
@@ -77,7 +77,7 @@ public class Collectable : Objects
         b_startFade = false;
         b_inScreen = false;
         b_startMoving = false;
-        f_smoothTime = 0.25f;
+        f_moveStep = 0.25f;
     }
 
     private void Update()
@@ -110,7 +110,7 @@ public class Collectable : Objects
     }
 
     /// <summary>
-    /// Moves up to f_smoothTime (0.25) units per physics step, turning around within 0.1 of either
+    /// Moves up to f_moveStep (0.25) units per physics step, turning around within 0.1 of either
     /// end. Example: end 2 units away takes 8 steps.
     /// </summary>
     private void FixedUpdate()
@@ -126,10 +126,10 @@ public class Collectable : Objects
                 if (f_distance < 0.1f)
                 {
                     b_isMoveToEnd = false;
-                    transform.position = Vector3.MoveTowards(transform.position, v3_start, f_smoothTime);
+                    transform.position = Vector3.MoveTowards(transform.position, v3_start, f_moveStep);
                 }
                 else
-                    transform.position = Vector3.MoveTowards(transform.position, v3_end, f_smoothTime);
+                    transform.position = Vector3.MoveTowards(transform.position, v3_end, f_moveStep);
             }
             else
             {
@@ -138,10 +138,10 @@ public class Collectable : Objects
                 if (f_distance < 0.1f)
                 {
                     b_isMoveToEnd = true;
-                    transform.position = Vector3.MoveTowards(transform.position, v3_end, f_smoothTime);
+                    transform.position = Vector3.MoveTowards(transform.position, v3_end, f_moveStep);
                 }
                 else
-                    transform.position = Vector3.MoveTowards(transform.position, v3_start, f_smoothTime);
+                    transform.position = Vector3.MoveTowards(transform.position, v3_start, f_moveStep);
             }
         }
     }

@@ -24,8 +24,8 @@ public class DotControl : MonoBehaviour
 	{
 		// Offset of the first dot from the parent position. With four pages and a spacing of 10
 		// plus a dot width of 32, this gives -84. Dots then sit at -84, -42, 0 and 42.
-		float center = -1f*(space+DOT_WIDTH)*pageCount *0.5f;
-		float pos = center;
+		float firstDotPos = -1f*(space+DOT_WIDTH)*pageCount *0.5f;
+		float pos = firstDotPos;
 		Vector3 dotPos = new Vector3(transform.position.x+pos, transform.position.y, transform.position.z);
 		GameObject mDot = (GameObject)Instantiate(dotOn, dotPos, Quaternion.identity);
 		mDot.transform.parent = transform;
@@ -39,7 +39,7 @@ public class DotControl : MonoBehaviour
 			dots = new Dot[pageCount-1];
 			for(int i=0; i < pageCount-1; i++)
 			{
-				pos = center + (i+1)*(space+DOT_WIDTH); 
+				pos = firstDotPos + (i+1)*(space+DOT_WIDTH); 
 				dotPos = new Vector3(transform.position.x+pos, transform.position.y, transform.position.z);
 				GameObject nDot = (GameObject)Instantiate(dotOff, dotPos, Quaternion.identity);
 				nDot.transform.parent = transform;
@@ -94,15 +94,15 @@ public class DotControl : MonoBehaviour
 	/// </summary>
 	public void SetDefault()
 	{
-		float center = -1f*(space+DOT_WIDTH)*pageCount *0.5f;
-		float pos = center;
+		float firstDotPos = -1f*(space+DOT_WIDTH)*pageCount *0.5f;
+		float pos = firstDotPos;
 		
 		Vector3 dotPos = new Vector3(transform.position.x+pos, transform.position.y, transform.position.z);
 		dotActive.transform.position = dotPos;
 		
 		for(int i=0; i < pageCount-1; i++)
 		{
-			pos = center + (i+1)*(space+DOT_WIDTH); 
+			pos = firstDotPos + (i+1)*(space+DOT_WIDTH); 
 			dotPos = new Vector3(transform.position.x+pos, transform.position.y, transform.position.z);
 			dots[i].transform.position = dotPos;
 			dots[i].page = i+1;

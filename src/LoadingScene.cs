@@ -57,12 +57,12 @@ public class LoadingScene : MonoBehaviour {
 			
 			
 			// load config.xml
-			string config = XmlParser.LoadFromAsset("config");
+			string configError = XmlParser.LoadFromAsset("config");
 			// Each loader returns null on success and the error text on failure.
-			if(config != null)
+			if(configError != null)
 			{
 				b_isError = true;
-				errorText.Text = config;
+				errorText.Text = configError;
 				errorText.gameObject.renderer.enabled = true;
 				return;
 			}
@@ -83,22 +83,22 @@ public class LoadingScene : MonoBehaviour {
 				isHD = true;
 			}
 			Constants.loadSubText = new LoadSubTexture();
-			string subText = Constants.loadSubText.LoadFromAsset("XML/" + path, 512, isHD);
-			if(subText != null)
+			string subTextError = Constants.loadSubText.LoadFromAsset("XML/" + path, 512, isHD);
+			if(subTextError != null)
 			{
 				b_isError = true;
-				errorText.Text = subText;
+				errorText.Text = subTextError;
 				errorText.gameObject.renderer.enabled = true;
 				return;
 			}
 			
 			// load xml for tip
 			Constants.loadTip = new LoadTips();
-			string tipPath = Constants.loadTip.LoadTipsData("XML/fruit_tips");
-			if(tipPath != null)
+			string tipError = Constants.loadTip.LoadTipsData("XML/fruit_tips");
+			if(tipError != null)
 			{
 				b_isError = true;
-				errorText.Text = tipPath;
+				errorText.Text = tipError;
 				errorText.gameObject.renderer.enabled = true;
 				return;
 			}
@@ -114,11 +114,11 @@ public class LoadingScene : MonoBehaviour {
 				tipFactFruit = "calteno_tipfactfruitXML-hd";
 				tipHD = true;
 			}
-			string tipFontPath = Constants.loadTip.LoadFromAsset("XML/" + tipFactFruit, 1024, tipHD);
-			if(tipFontPath != null)
+			string tipAtlasError = Constants.loadTip.LoadFromAsset("XML/" + tipFactFruit, 1024, tipHD);
+			if(tipAtlasError != null)
 			{
 				b_isError = true;
-				errorText.Text = tipFontPath;
+				errorText.Text = tipAtlasError;
 				errorText.gameObject.renderer.enabled = true;
 				return;
 			}

@@ -17,7 +17,7 @@ public class SubTexture
     f_heightPixel,
     f_widthPixel;
 
-    float f_texture;
+    float f_textureSize;
 
     Rect r_rect;
 
@@ -37,28 +37,28 @@ public class SubTexture
         f_heightPixel = height;
         f_widthPixel = width;
 
-        f_texture = textureSizeHD;
+        f_textureSize = textureSizeHD;
 
         // Non-HD atlases are half the HD size, so the coordinates are divided by half of it. For
         // example, with size 2048 and not HD, x 512 gives 0.5.
         if (isHD)
         {
-            f_x = f_x / f_texture;
+            f_x = f_x / f_textureSize;
             // Flips y, because the XML counts down from the top and UVs count up from the bottom.
             // The height is made negative so the rectangle extends downward. For example, y 256 of
             // 1024 gives 0.75.
-            f_y = 1f - (f_y / f_texture);
-            f_height = -(f_height / f_texture);
-            f_width = (f_width / f_texture);
+            f_y = 1f - (f_y / f_textureSize);
+            f_height = -(f_height / f_textureSize);
+            f_width = (f_width / f_textureSize);
         }
         else
         {
-            float halfT = (f_texture * 0.5f);
+            float halfSize = (f_textureSize * 0.5f);
 
-            f_x = f_x / halfT;
-            f_y = 1f - (f_y / halfT);
-            f_height = -(f_height / halfT);
-            f_width = (f_width / halfT);
+            f_x = f_x / halfSize;
+            f_y = 1f - (f_y / halfSize);
+            f_height = -(f_height / halfSize);
+            f_width = (f_width / halfSize);
         }
 
         r_rect = new Rect(f_x, f_y, f_width, f_height);

@@ -15,7 +15,7 @@ public class UIDamage : MonoBehaviour
 	
 	private float f_currentDamage;
 	private float f_moveAmount;
-	private float f_currentMove;
+	private float f_targetPos;
 	
 	private float f_ratio;
 	
@@ -24,7 +24,7 @@ public class UIDamage : MonoBehaviour
 	private string s_textureName;
 	private string s_blendTextureName;
 	private float f_blendRatio;
-	private float f_flashTime;
+	private float f_flashSpeed;
 	private bool b_isBlink;
 	
 	private CarController carControl;
@@ -48,7 +48,7 @@ public class UIDamage : MonoBehaviour
 		// _BlendTex
 		s_blendTextureName = "uigame_damagebar_warnglow";
 		f_blendRatio = 0.0f;
-		f_flashTime = 1.0f;
+		f_flashSpeed = 1.0f;
 		b_isBlink = false;
 	}
 	
@@ -56,7 +56,7 @@ public class UIDamage : MonoBehaviour
 	{
 		switch(DeviceInfo.GEN)
 		{
-			case 3:
+			case DeviceInfo.GEN_IPAD:
             // Generations 2 and 3 swap in the hd textures for both the main texture and the blend
             // texture, then place the bar using its inspector offset.
             sprite.renderer.material.mainTexture = Resources.Load("Game_UI-hd/" + s_textureName + "-hd", typeof(Texture2D)) as Texture2D;
@@ -64,7 +64,7 @@ public class UIDamage : MonoBehaviour
 			uiPos.SetPosition();
 			break;
 			
-			case 2:
+			case DeviceInfo.GEN_4G:
 			sprite.renderer.material.mainTexture = Resources.Load("Game_UI-hd/" + s_textureName + "-hd", typeof(Texture2D)) as Texture2D;
             sprite.renderer.material.SetTexture("_BlendTex", Resources.Load("Game_UI-hd/" + s_blendTextureName + "-hd", typeof(Texture2D)) as Texture2D);
 			uiPos.SetPosition();
@@ -95,26 +95,26 @@ public class UIDamage : MonoBehaviour
 			// second from 65, and 3 times per second from 80. Below 50 it does not flash.
 			if(f_currentDamage >= 50.0f && f_currentDamage < 65.0f)
 			{
-				f_flashTime = 1.0f;
+				f_flashSpeed = 1.0f;
 			}
 			else if(f_currentDamage >= 65.0f  && f_currentDamage < 80.0f)
 			{
-				f_flashTime = 2.5f;
+				f_flashSpeed = 2.5f;
 			}
 			else if(f_currentDamage >= 80.0f)
 			{
-				f_flashTime = 3.0f;
+				f_flashSpeed = 3.0f;
 			}
 			else
 			{
-				f_flashTime = 0.0f;
+				f_flashSpeed = 0.0f;
 			}
 			
-			if(f_flashTime != 0.0f)
+			if(f_flashSpeed != 0.0f)
 			{
 				// PingPong moves the blend between 0 and 1. At speed 2.5, one full cycle from 0 to
 				// 1 and back takes 0.8 seconds.
-				f_blendRatio = Mathf.PingPong(Time.time * f_flashTime, 1.0f);
+				f_blendRatio = Mathf.PingPong(Time.time * f_flashSpeed, 1.0f);
 			}
 			else
 			{
@@ -123,11 +123,11 @@ public class UIDamage : MonoBehaviour
 		}
 		else	// FOR CRASH
 		{
-			f_flashTime = 7.0f;
+			f_flashSpeed = 7.0f;
 			f_blendRatio = 1.0f;
 		}
 		
-		if(f_flashTime != 0.0f)
+		if(f_flashSpeed != 0.0f)
 		{
 			sprite.renderer.material.SetFloat("_BlendAlpha", f_blendRatio);
 		}
@@ -172,7 +172,7 @@ public class UIDamage : MonoBehaviour
 		// The target position is the clamped damage, but the step size comes from the raw hit. For
 		// example, 20 damage moves 20*1.96/1*0.02, about 0.78, every 0.02 seconds, which reaches
 		// the target in roughly one second.
-		f_currentMove = startPos + f_currentDamage*f_ratio;
+		f_targetPos = startPos + f_currentDamage*f_ratio;
 		f_moveAmount = damage*f_ratio / MOVE_TIME * COUNT_TIME;
 		
 		InvokeRepeating("MoveTicker", 0.0f, COUNT_TIME);
@@ -193,7 +193,7 @@ public class UIDamage : MonoBehaviour
 		{
 			CancelInvoke();
 			carControl.speed -= 0.2f;
-			f_currentMove = endPos;
+			f_targetPos = endPos;
 			ticker.localPosition = new Vector3(endPos, ticker.localPosition.y, ticker.localPosition.z);
 			sprite.renderer.material.SetFloat("_BlendAlpha", 1.0f);
 			Constants.IS_GAME_OVER = true;
@@ -203,17 +203,17 @@ public class UIDamage : MonoBehaviour
 		else if(ticker.localPosition.x < startPos)
 		{
 			CancelInvoke();
-			f_currentMove = startPos;
+			f_targetPos = startPos;
 			ticker.localPosition = new Vector3(startPos, ticker.localPosition.y, ticker.localPosition.z);
 		}
 		else
 		{
 			if(f_moveAmount > 0.0f)
 			{
-				if(ticker.localPosition.x >= f_currentMove)
+				if(ticker.localPosition.x >= f_targetPos)
 				{
 					CancelInvoke();
-					ticker.localPosition = new Vector3(f_currentMove, ticker.localPosition.y, ticker.localPosition.z);
+					ticker.localPosition = new Vector3(f_targetPos, ticker.localPosition.y, ticker.localPosition.z);
 				}
 				else
 				{
@@ -222,10 +222,10 @@ public class UIDamage : MonoBehaviour
 			}
 			else if(f_moveAmount < 0.0f)
 			{
-				if(ticker.localPosition.x <= f_currentMove)
+				if(ticker.localPosition.x <= f_targetPos)
 				{
 					CancelInvoke();
-					ticker.localPosition = new Vector3(f_currentMove, ticker.localPosition.y, ticker.localPosition.z);
+					ticker.localPosition = new Vector3(f_targetPos, ticker.localPosition.y, ticker.localPosition.z);
 				}
 				else
 				{

@@ -53,25 +53,25 @@ public class WaypointsContainer : MonoBehaviour {
 	/// </summary>
 	public Vector3 GetWayVector(bool isBeindWaypoint)
 	{
-		int prev = 0;
+		int neighbour = 0;
 		
 		if(!isBeindWaypoint)
 		{
-			prev = int_furtherIndex - 1;
-			if(prev < 0)
-				prev = int_wayLength - 1;
+			neighbour = int_furtherIndex - 1;
+			if(neighbour < 0)
+				neighbour = int_wayLength - 1;
 		}
 		else
 		{
-			prev = int_furtherIndex + 1;
-			if(prev >= int_wayLength)
-				prev = 0;
+			neighbour = int_furtherIndex + 1;
+			if(neighbour >= int_wayLength)
+				neighbour = 0;
 		}
 		
 		// calculate the vector towards the next waypoint
 		Vector3 localTarget = Vector3.zero;
-		if(prev >= 0 && prev < waypoints.Length && int_furtherIndex >= 0 && int_furtherIndex < waypoints.Length)
-			localTarget = waypoints[prev].transform.position - waypoints[int_furtherIndex].transform.position;
+		if(neighbour >= 0 && neighbour < waypoints.Length && int_furtherIndex >= 0 && int_furtherIndex < waypoints.Length)
+			localTarget = waypoints[neighbour].transform.position - waypoints[int_furtherIndex].transform.position;
 		return localTarget.normalized;
 	}
 	
