@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 and 16: the game-over panel, what it saves and sends, and the buttons after the race.
+// The game-over panel, what it saves and sends, and the buttons after the race.
 public class GameOverTests : GameTest
 {
 	// Into the race again once Retry or Next race has loaded the level anew.

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2, 3 and 19 to 23: menu pages, sound switch, OpenFeint, citrus facts, orientation, device assets, analytics.
+// Menu pages, sound switch, OpenFeint, citrus facts, orientation, device assets, analytics.
 public class MenuTests : GameTest
 {
 	// The place of the lit dot among the help dots, left to right.

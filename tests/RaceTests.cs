@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7 to 14: the race itself, driven through the menus as the start command does.
+// The race itself, driven through the menus as the start command does.
 public class RaceTests : GameTest
 {
 	UIInGameManager ui;

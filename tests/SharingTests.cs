@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 and 18: sharing the result from the game-over panel on Facebook and Twitter.
+// Sharing the result from the game-over panel on Facebook and Twitter.
 public class SharingTests : GameTest
 {
 	const string Kept = "CALTENO_SPEEDWAY_ANFACEBOOK_SAVE";

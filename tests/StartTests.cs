@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 4, 5 and 6: from launch through the menu, the mode select and the loading screens to a running race.
+// From launch through the menu, the mode select and the loading screens to a running race.
 public class StartTests : GameTest
 {
 	static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
